@@ -9,7 +9,7 @@ using System.Windows.Forms;
 using NAudio.Wave;
 using NAudio.Wave.SampleProviders;
 using System.Threading;
-using Win = EvreRex.Win32;
+using Win = IF8OnlineConfigTool.Get;
 using System.Diagnostics;
 using System.Media;
 
@@ -64,6 +64,8 @@ namespace EvreRex
         /// </summary>
         void Form2_Load(object sender, EventArgs e)
         {
+            // Mono 在 ShowInTaskbar 重建窗口时会再次触发 Load, 端口和监听线程只打开一次
+            this.Load -= this.Form2_Load;
             AppDomain.CurrentDomain.AssemblyResolve += CurrentDomain_AssemblyResolve;
 
             sdk = new SDK();
@@ -89,7 +91,7 @@ namespace EvreRex
             waveIn = new WaveIn();
             waveIn.BufferMilliseconds = 20;
             waveIn.DeviceNumber = inputDeviceNumber;
-            //音质设置 默认为8000, 16, 1
+            //音质设置 16000, 16, 1: 每20毫秒640字节, 一个音频数据包
             waveIn.WaveFormat = selectedCodec.RecordFormat;
             waveIn.DataAvailable += waveIn_DataAvailable;
             waveIn.StartRecording();
@@ -288,8 +290,8 @@ namespace EvreRex
                 udpListener.Client.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);          //设置可重用
                 udpListener.Client.Bind(new IPEndPoint(IPAddress.Any, 2000));
 
-                ThreadPool.QueueUserWorkItem(new WaitCallback(ListenerThread));
                 this.RunningFlag = true;
+                ThreadPool.QueueUserWorkItem(new WaitCallback(ListenerThread));
             }
             catch
             {
