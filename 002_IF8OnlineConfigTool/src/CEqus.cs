@@ -1307,8 +1307,7 @@ namespace IF8OnlineConfigTool
             }
             if (flag)
             {
-                // Unlike the other notifiers, this call does not check CheckTimeEvent for null.
-                CheckTimeEvent();
+                if (CheckTimeEvent != null) CheckTimeEvent();
             }
         }
 

@@ -143,6 +143,16 @@ namespace IF8OnlineConfigTool
         public string Room_Number;
     }
 
+    // 应答技师的请求参数
+    public struct T_COMMAND_PARAM_JI_SHI
+    {
+    }
+
+    // 应答商品的请求参数
+    public struct T_COMMAND_PARAM_SHANG_PIN
+    {
+    }
+
     public struct T_COMMAND_PARAM_KE_REN_ShouPai_Number_Struct
     {
         /// <summary>

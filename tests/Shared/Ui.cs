@@ -84,15 +84,15 @@ namespace Tests
             Form box = WaitFor(() => Find(f => f.GetType().Name == "MessageBoxForm" && f.Visible), seconds);
             return On(box, () =>
             {
-                Field<Button[]>(box, "buttons").First(b => b != null && b.DialogResult == answer).PerformClick();
+                Field<Button[]>(box, "buttons").First(b => b != null && (b.DialogResult == answer || b.Text == answer.ToString())).PerformClick();
                 return Field<string>(box, "msgbox_text");
             });
         }
 
-        /// <summary>Raises a control's protected event method, such as OnMouseDown, as its window does.</summary>
+        /// <summary>Raises a control's protected event method, such as OnMouseDown, as its window does, without waiting.</summary>
         public static void Raise(Control control, string method, EventArgs e)
         {
-            On(control, () => { control.GetType().GetMethod(method, Any).Invoke(control, new object[] { e }); });
+            Post(control, () => control.GetType().GetMethod(method, Any).Invoke(control, new object[] { e }));
         }
     }
 }
