@@ -2104,9 +2104,9 @@ namespace IF8OnlineConfigTool
         }
 
         /// <summary>
-        /// Sends the idle-screen welcome text (command 0x8b) as ANSI text. The length comes from
-        /// IF8.Text_Length on the string, not from the buffer size. An empty INI value sends an
-        /// empty text.
+        /// Sends the idle-screen welcome text (command 0x8b) in the device's code page. The length
+        /// comes from IF8.Text_Length on the string, not from the buffer size. An empty INI value
+        /// sends an empty text.
         /// </summary>
         private static void ToIF8DlWelcom(CEqu pEqu)
         {
@@ -2114,8 +2114,11 @@ namespace IF8OnlineConfigTool
             m_strConfigFileName = m_strEquConfigFileName;
             Get.GetPrivateProfileString("待机界面欢迎词", "待机界面欢迎词", "", returnedString, 0xff, m_strConfigFileName);
             string s = returnedString.ToString();
-            // The text is copied to unmanaged memory because the SDK call takes a pointer.
-            IntPtr ptr = Marshal.StringToCoTaskMemAnsi(s);
+            // The text is converted with IF8 rather than Marshal.StringToCoTaskMemAnsi, whose ANSI
+            // is UTF-8 under Mono, so the bytes are the device's and Text_Length counts them.
+            byte[] array = new byte[IF8.Text_Length(s) + 1];
+            IF8.UnicodeToMultiByte(array, 0, s, array.Length);
+            IntPtr ptr = Marshal.UnsafeAddrOfPinnedArrayElement(array, 0);
             CEqu.m_hIF8DLWelcomEvent.Reset();
             Thread.Sleep(50);
             SDK.IF_SendConfigMessage(pEqu.m_strEquIP, (uint)pEqu.m_nEquPort, pEqu.m_nServerPort, pEqu.m_nEquNo, 0x8b, ptr, IF8.Text_Length(s));
@@ -2131,7 +2134,9 @@ namespace IF8OnlineConfigTool
             m_strConfigFileName = m_strEquConfigFileName;
             Get.GetPrivateProfileString("推荐项目", "推荐项目名称", "", returnedString, 0xff, m_strConfigFileName);
             string s = returnedString.ToString();
-            IntPtr ptr = Marshal.StringToCoTaskMemAnsi(s);
+            byte[] array = new byte[IF8.Text_Length(s) + 1];
+            IF8.UnicodeToMultiByte(array, 0, s, array.Length);
+            IntPtr ptr = Marshal.UnsafeAddrOfPinnedArrayElement(array, 0);
             CEqu.m_hIF8DLWelcomEvent.Reset();
             Thread.Sleep(50);
             SDK.IF_SendConfigMessage(pEqu.m_strEquIP, (uint)pEqu.m_nEquPort, pEqu.m_nServerPort, pEqu.m_nEquNo, 140, ptr, IF8.Text_Length(s));
@@ -3047,9 +3052,10 @@ namespace IF8OnlineConfigTool
 
         /// <summary>
         /// Sends the next 16-byte piece of the stored LOGO buffer (command 0xca) and advances the
-        /// offset. Once the remaining length reaches 0 or less, the next call only sets
-        /// m_bConfigEnd. For example, 40 bytes are sent as pieces 0, 1 and 2, with the last piece
-        /// reading past the text into the zero-filled buffer.
+        /// offset. Once the remaining length reaches 0 or less, the next call sends nothing, sets
+        /// m_bConfigEnd and signals the LOGO event itself, so the caller's wait returns at once.
+        /// For example, 40 bytes are sent as pieces 0, 1 and 2, with the last piece reading past
+        /// the text into the zero-filled buffer.
         /// </summary>
         private static bool ToConfigLogoIf6(CEqu pEqu)
         {
@@ -3069,6 +3075,7 @@ namespace IF8OnlineConfigTool
             else
             {
                 pEqu.m_bConfigEnd = true;
+                CEqu.m_hIF6DLLogoEvent.Set();
             }
             return true;
         }
