@@ -2118,9 +2118,9 @@ namespace IF8OnlineConfigTool
             // is UTF-8 under Mono, so the bytes are the device's and Text_Length counts them.
             byte[] array = new byte[IF8.Text_Length(s) + 1];
             IF8.UnicodeToMultiByte(array, 0, s, array.Length);
-            IntPtr ptr = Marshal.UnsafeAddrOfPinnedArrayElement(array, 0);
             CEqu.m_hIF8DLWelcomEvent.Reset();
             Thread.Sleep(50);
+            IntPtr ptr = Marshal.UnsafeAddrOfPinnedArrayElement(array, 0);
             SDK.IF_SendConfigMessage(pEqu.m_strEquIP, (uint)pEqu.m_nEquPort, pEqu.m_nServerPort, pEqu.m_nEquNo, 0x8b, ptr, IF8.Text_Length(s));
         }
 
@@ -2136,9 +2136,9 @@ namespace IF8OnlineConfigTool
             string s = returnedString.ToString();
             byte[] array = new byte[IF8.Text_Length(s) + 1];
             IF8.UnicodeToMultiByte(array, 0, s, array.Length);
-            IntPtr ptr = Marshal.UnsafeAddrOfPinnedArrayElement(array, 0);
             CEqu.m_hIF8DLWelcomEvent.Reset();
             Thread.Sleep(50);
+            IntPtr ptr = Marshal.UnsafeAddrOfPinnedArrayElement(array, 0);
             SDK.IF_SendConfigMessage(pEqu.m_strEquIP, (uint)pEqu.m_nEquPort, pEqu.m_nServerPort, pEqu.m_nEquNo, 140, ptr, IF8.Text_Length(s));
         }
 
