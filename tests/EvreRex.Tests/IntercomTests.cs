@@ -261,12 +261,10 @@ namespace Tests
         {
             Talking();
             room.Send(0xe5);
+            Ui.Until(() => Ui.Field<bool>(form, "Toisspeak"));
             Button talk = Button("btn_Start");
-            Ui.Until(() =>
-            {
-                Ui.Raise(talk, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 10, 10, 0));
-                return Ui.Text(talk) == "对方正在说话";
-            });
+            Ui.Raise(talk, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 10, 10, 0));
+            Ui.Until(() => Ui.Text(talk) == "对方正在说话");
             Assert.DoesNotContain(room.Drain(500), f => f[3] == 0xe5 || f[3] == 0x68);
             Ui.Raise(talk, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, 10, 10, 0));
             HangUp();
