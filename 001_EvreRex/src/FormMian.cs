@@ -160,7 +160,10 @@ namespace EvreRex
                                 {
                                     byte[] dst = new byte[4];
                                     Array.Copy(data, 6, dst, 0, 4);
-                                    notifyIcon1.ShowBalloonTip(5000, "来电提示", string.Format("{0} 收到 {1} 呼叫", DateTime.Now, ASCIIToGbkEnString(dst, dst.Length)), ToolTipIcon.Info);
+                                    this.Invoke(new EventHandler(delegate
+                                    {
+                                        notifyIcon1.ShowBalloonTip(5000, "来电提示", string.Format("{0} 收到 {1} 呼叫", DateTime.Now, ASCIIToGbkEnString(dst, dst.Length)), ToolTipIcon.Info);
+                                    }));
                                     udpListener.Send(sdk.CMD_BUSY, sdk.CMD_BUSY.Length, RemotePoint);
                                 }
                                 break;
@@ -635,8 +638,8 @@ namespace EvreRex
 
         private void btn_Mini_Click(object sender, EventArgs e)
         {
-            this.Visible = false;
             this.ShowInTaskbar = false;
+            this.Visible = false;
         }
 
         private void lbl_Room_Resize(object sender, EventArgs e)

@@ -317,6 +317,10 @@ namespace Tests
                 caller.Send(0x01, Encoding.ASCII.GetBytes("0103"));
                 caller.Expect(0x10);
             }
+            // the balloon is drawn by the form's own thread, so it closes by itself
+            Func<Form, bool> balloon = f => f.Text.EndsWith("收到 0103 呼叫");
+            Ui.WaitFor(() => Ui.Find(f => balloon(f) && f.Visible));
+            Ui.Until(() => Ui.Find(balloon) == null, 10);
             Assert.Equal("正在通话", StateText);
             HangUp();
         }
@@ -361,12 +365,20 @@ namespace Tests
             }
         }
 
+        /// <summary>Whether the form's X window is on screen, whatever its Visible says.</summary>
+        static bool Mapped(Form form)
+        {
+            Type hwnd = typeof(Form).Assembly.GetType("System.Windows.Forms.Hwnd");
+            object window = hwnd.GetMethod("ObjectFromHandle").Invoke(null, new object[] { form.Handle });
+            return (bool)hwnd.GetProperty("Visible").GetValue(window);
+        }
+
         [Fact]
         public void MinimizingGoesToTheTrayAndClosingAsksFirst()
         {
             object before = Ui.Field<UdpClient>(form, "udpListener");
             Click("btn_Mini");
-            Assert.False(Ui.On(form, () => form.Visible || form.ShowInTaskbar));
+            Assert.False(Ui.On(form, () => form.Visible || form.ShowInTaskbar || Mapped(form)));
             NotifyIcon tray = Ui.Field<NotifyIcon>(form, "notifyIcon1");
             Ui.On(form, () => tray.GetType().GetMethod("OnClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(tray, new object[] { EventArgs.Empty }));
             Assert.True(Ui.On(form, () => form.Visible && form.ShowInTaskbar));
