@@ -838,6 +838,7 @@ namespace IF8OnlineConfigTool
                     MessageBoxIcon.Warning);
                 return;
             }
+            ReadIni.CONFIG_IF6();
             CEqus.m_TaskList.clear();
             
             CEqus.m_TaskList.bIF6DLParam = true;

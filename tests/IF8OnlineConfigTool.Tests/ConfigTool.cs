@@ -142,8 +142,9 @@ namespace Tests
         /// <summary>Presses a download button and waits for the task to end; returns the list box's lines.</summary>
         protected string[] Run(string button, int seconds = 60)
         {
+            int ended = Lines().Count(l => l.Contains("配置失败设备"));
             Press(button);
-            Ui.Until(() => Lines().Any(l => l.Contains("配置失败设备")), seconds);
+            Ui.Until(() => Lines().Count(l => l.Contains("配置失败设备")) > ended && CEqus.m_pTaskThread == null, seconds);
             return Lines();
         }
 

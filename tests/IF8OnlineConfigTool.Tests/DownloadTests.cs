@@ -206,9 +206,14 @@ namespace Tests
         }
 
         [Fact]
-        public void FlowParameters_AreEditedAndDownloadedAsSaved()
+        public void FlowParameters_AreDownloadedFromTheChosenFileBeforeAndAfterEditing()
         {
             SwitchToIF6();
+            Tick("6002");
+            string Flags() => Encoding.ASCII.GetString(Sent().Last().Data);
+            Run("btn_IF6DownParm");
+            Assert.Equal("11011111110010100\u0004", Flags());
+
             Press("MODIFY_CONFIG_IF6");
             Form param = Ui.WaitFor(() => Ui.Find(f => f is PARAM_IF6 && f.Visible));
             Ui.On(param, () =>
@@ -223,12 +228,15 @@ namespace Tests
             Ui.Until(() => Ui.Find(f => f is PARAM_IF6 && f.Visible) == null);
             Assert.Contains("QZXLRSZFS=1\n", File.ReadAllText(Path.Combine(tool.Dir, "IFConfig_IF6.ini")));
 
-            Tick("6002");
             string[] lines = Run("btn_IF6DownParm");
-            Sent sent = Sent().Single();
+            Sent sent = Sent().Last();
             Assert.Equal(new object[] { "COM3", 0xc9 }, new object[] { sent.Device, sent.Command });
-            Assert.Equal(Encoding.ASCII.GetBytes("11111111110010100\u0004"), sent.Data);
+            Assert.Equal("11111111110010100\u0004", Flags());
             Assert.Contains(lines, l => l.EndsWith("设备 2 配置流程参数完成,请重启设备"));
+
+            Choose(OwnFile("IFConfig_IF6.ini", "KRYSP=1", "KRYSP=0"));
+            Run("btn_IF6DownParm");
+            Assert.Equal("01111111110010100\u0004", Flags());
         }
 
         [Fact]
