@@ -136,6 +136,22 @@ namespace Tests
             Ui.Until(() => FilePath.EndsWith("IFConfig_IF6.ini"));
         }
 
+        /// <summary>
+        /// Presses a button that opens one of the dialog's forms and waits until the form has read its file:
+        /// Mono shows a form as Visible before its own VisibleChanged handler has filled it.
+        /// </summary>
+        protected T Open<T>(string button, string field) where T : Form
+        {
+            T form = Ui.Field<T>(dialog, field);
+            System.Threading.ManualResetEventSlim read = new System.Threading.ManualResetEventSlim();
+            EventHandler filled = (s, e) => { if (form.Visible) read.Set(); };
+            Ui.On(dialog, () => form.VisibleChanged += filled);
+            Press(button);
+            Assert.True(read.Wait(10000), field + " was not shown");
+            Ui.On(dialog, () => form.VisibleChanged -= filled);
+            return form;
+        }
+
         /// <summary>The list box's lines since the test began.</summary>
         protected string[] Lines() => Ui.On(dialog, () => Ui.Field<ListBox>(dialog, "m_InfoList").Items.Cast<object>().Skip(linesStart).Select(o => o.ToString()).ToArray());
 

@@ -161,8 +161,7 @@ namespace Tests
         [Fact]
         public void ConfigParameters_AreSavedForTheNextDownload()
         {
-            Press("button5");
-            Form param = Ui.WaitFor(() => Ui.Find(f => f is PARAM_IF8 && f.Visible));
+            Form param = Open<PARAM_IF8>("button5", "paramif8");
             Ui.On(param, () =>
             {
                 DataGridView grid = param.Controls.OfType<DataGridView>().Single();
@@ -184,8 +183,7 @@ namespace Tests
             SwitchToIF6();
             Assert.True(CEqus.m_bTreadContonlPauseIF6);
             Tick("6001");
-            Press("BTN_DOWN__LOGO_IF6");
-            Form logo = Ui.WaitFor(() => Ui.Find(f => f is SetIF6Logo && f.Visible));
+            Form logo = Open<SetIF6Logo>("BTN_DOWN__LOGO_IF6", "if6logo");
             TextBox[] lines = Ui.On(logo, () => logo.Controls.OfType<TextBox>().ToArray());
             Assert.Equal(new[] { "欢迎光临", "足疗会所", "", "", "IF6", "", "", "0001" }, lines.Select(Ui.Text));
             Ui.On(logo, () =>
@@ -214,8 +212,7 @@ namespace Tests
             Run("btn_IF6DownParm");
             Assert.Equal("11011111110010100\u0004", Flags());
 
-            Press("MODIFY_CONFIG_IF6");
-            Form param = Ui.WaitFor(() => Ui.Find(f => f is PARAM_IF6 && f.Visible));
+            Form param = Open<PARAM_IF6>("MODIFY_CONFIG_IF6", "paramif6");
             Ui.On(param, () =>
             {
                 CheckBox[] flags = param.Controls.OfType<CheckBox>().ToArray();
