@@ -130,7 +130,15 @@ namespace EvreRex
             {
                 while (RunningFlag == true)
                 {
-                    byte[] data = udpListener.Receive(ref RemotePoint);
+                    byte[] data;
+                    try
+                    {
+                        data = udpListener.Receive(ref RemotePoint);
+                    }
+                    catch (SocketException)
+                    {
+                        continue;       //如对方端口已关闭, 继续接收
+                    }
 
                     //判断是否为包头和包尾
                     if (data.Length > 3 && data[0] == 0x02 && data[data.Length - 1] == 0x03)
@@ -168,6 +176,8 @@ namespace EvreRex
                                 }
                                 break;
                             case 0x02:          //呼叫请求同意
+                                if (state != State.Calling_State || endPoint.Address.ToString() != RemotePoint.Address.ToString())
+                                    break;
                                 init(null);
                                 threadTimer.Change(0, 2000);
                                 this.Invoke(new EventHandler(delegate
@@ -180,6 +190,8 @@ namespace EvreRex
 
                                 break;
                             case 0x03:          //对通知同意
+                                if (state != State.Calling_State || endPoint.Address.ToString() != RemotePoint.Address.ToString())
+                                    break;
                                 this.Invoke(new EventHandler(delegate
                                 {
                                     if (CallPlayer != null)
@@ -344,7 +356,7 @@ namespace EvreRex
                 System.Threading.Thread.Sleep(intS * i);
             }
 
-            for (int i = 5; i >= 5; i--)
+            for (int i = 5; i >= 1; i--)
             {
                 btnCtrl.Size = new Size(Convert.ToInt32(s.Width * (1 - rat * i)), Convert.ToInt32(s.Height * (1 - rat * i)));
                 btnCtrl.Location = new Point((p.X + Convert.ToInt32(s.Width * (rat / 2 * i))), (p.Y + Convert.ToInt32(s.Width * (rat / 2 * i))));
@@ -606,6 +618,7 @@ namespace EvreRex
         {
             if (DialogResult.OK == MessageBox.Show("你确定要关闭程序吗?", "关闭提示", MessageBoxButtons.OKCancel, MessageBoxIcon.Question))
             {
+                RunningFlag = false;
                 udpListener.Close();
                 notifyIcon1.Dispose();
                 this.FormClosing -= this.FormMian_FormClosing;
@@ -924,6 +937,7 @@ namespace EvreRex
 
         private void MenuI_Close_Click(object sender, EventArgs e)
         {
+             RunningFlag = false;
              udpListener.Close();
                 notifyIcon1.Dispose();
                 this.FormClosing -= this.FormMian_FormClosing;
@@ -940,7 +954,7 @@ namespace EvreRex
 
             byte[] bytes = (byte[])rm.GetObject(assemblyName);
 
-            return System.Reflection.Assembly.Load(bytes);
+            return bytes == null ? null : System.Reflection.Assembly.Load(bytes);
         }
     }
 }

@@ -17,7 +17,12 @@ namespace Tests
     public class Peer : IDisposable
     {
         static readonly IPEndPoint Intercom = new IPEndPoint(IPAddress.Loopback, 2000);
-        public readonly UdpClient Udp = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0));
+        public readonly UdpClient Udp;
+
+        public Peer(string address = "127.0.0.1")
+        {
+            Udp = new UdpClient(new IPEndPoint(IPAddress.Parse(address), 0));
+        }
 
         public int Port => ((IPEndPoint)Udp.Client.LocalEndPoint).Port;
 
@@ -187,11 +192,18 @@ namespace Tests
             Assert.True(tray.Visible);
             Assert.NotNull(tray.Icon);
             Assert.Equal(2000, ((IPEndPoint)Ui.Field<UdpClient>(form, "udpListener").Client.LocalEndPoint).Port);
+            // an assembly that the program doesn't carry is not found, as without its resolver
+            Assert.Throws<FileNotFoundException>(() => System.Reflection.Assembly.Load("Missing.Assembly"));
         }
 
         [Fact]
         public void CallingARoom_SendsTheLocalNameAndTalksOnceAnswered()
         {
+            // answers to no call of this intercom's, or from another host, are not taken
+            room.Send(0x02);
+            room.Send(0x03);
+            Assert.DoesNotContain(room.Drain(500), f => f[3] == 0x04);
+            Assert.Equal(State.Free_State, Ui.On(form, () => Ui.Field<State>(form, "state")));
             CallTheRoom();
             byte[] call = room.Expect(0x01);
             Assert.Equal(11, call.Length);
@@ -199,6 +211,12 @@ namespace Tests
             Ui.Until(() => StateText == "正在连接");
             room.Send(0x02);
             Ui.Until(() => StateText == "等待接听");
+            using (Peer stranger = new Peer("127.0.0.2"))
+            {
+                stranger.Send(0x03);
+                Assert.Empty(stranger.Drain(500));
+            }
+            Assert.Equal("等待接听", StateText);
             room.Send(0x03);
             room.Expect(0x04);
             Ui.Until(() => StateText == "正在通话");
