@@ -143,18 +143,15 @@ namespace IF8OnlineConfigTool
                     num2++;
                     num3 += count;
                 }
-                // This assigns num3 instead of adding to it, so any IF8 totals counted above are
-                // replaced by the device count.
                 if (m_TaskList.autobIF8DLParam)
                 {
                     num2++;
-                    num3 = count;
+                    num3 += count;
                 }
                 if (m_TaskList.bIF8DLParam)
                 {
                     num2++;
-                    // The manual parameter step adds a single unit, not one per device.
-                    num3++;
+                    num3 += count;
                 }
             }
             int num5 = m_SelectedIF6EqusList.Count;
@@ -310,9 +307,8 @@ namespace IF8OnlineConfigTool
                         break;
                     }
                     ToIF8DlPoposal(tempPoEqu);
-                    // ToIF8DlPoposal resets the welcome event, not m_hIF8DLPoPosalEvent. This wait
-                    // can therefore return at once if the proposal event is still set from an
-                    // earlier device.
+                    // m_hIF8DLPoPosalEvent is Reset inside ToIF8DlPoposal before the send, as the
+                    // welcome step does.
                     if (CEqu.m_hIF8DLPoPosalEvent.WaitOne(m_nMaxReplyTimeSpn * 0x3e8, false))
                     {
                         strInfo = $"{str2}设备 {tempPoEqu.m_nEquNo} 配置推荐项目完成";
@@ -370,9 +366,8 @@ namespace IF8OnlineConfigTool
                             continue;
                         }
                     }
-                    // This loop ends on the end flag or on a cancel. A timeout inside it logs a
-                    // failure but does not break, so the same page is tried again while the task
-                    // flag is set.
+                    // This loop ends on the end flag, on a cancel, or on a timeout, which logs a
+                    // failure and leaves the step.
                     while (m_bTaskTreadContonl)
                     {
                         ToNewIF8DlOnePageMoshiMain(tempPoEqu);
@@ -407,6 +402,7 @@ namespace IF8OnlineConfigTool
                         AddTaskInfo(strInfo);
                         str3 = str3 + " " + tempPoEqu.m_strEquName;
                         SetPGPos(2, 0);
+                        break;
                     }
                 }
                 if (m_TaskList.bIF8DLMoShiSub)
@@ -475,6 +471,7 @@ namespace IF8OnlineConfigTool
                         AddTaskInfo(strInfo);
                         str3 = str3 + " " + tempPoEqu.m_strEquName;
                         SetPGPos(2, 0);
+                        break;
                     }
                 }
                 if (m_TaskList.bIF8DLShangPinMain)
@@ -538,6 +535,7 @@ namespace IF8OnlineConfigTool
                         AddTaskInfo(strInfo);
                         str3 = str3 + " " + tempPoEqu.m_strEquName;
                         SetPGPos(2, 0);
+                        break;
                     }
                 }
                 if (m_TaskList.bIF8DLShangPinSub)
@@ -605,6 +603,7 @@ namespace IF8OnlineConfigTool
                         AddTaskInfo(strInfo);
                         str3 = str3 + " " + tempPoEqu.m_strEquName;
                         SetPGPos(2, 0);
+                        break;
                     }
                 }
                 // Quick services fit into a single packet, so this step has no clear or paging
@@ -700,6 +699,7 @@ namespace IF8OnlineConfigTool
                         AddTaskInfo(strInfo);
                         str3 = str3 + " " + tempPoEqu.m_strEquName;
                         SetPGPos(2, 0);
+                        break;
                     }
                 }
                 // Staff types and staff ratings each go out as one packet. A missed reply skips
@@ -759,12 +759,12 @@ namespace IF8OnlineConfigTool
                     // The clear-before-download option is read from the INI file each time this
                     // step runs, for each device. "是" enables it, and anything else, including a
                     // missing key, counts as no.
-                    StringBuilder returnedString = new StringBuilder();
+                    StringBuilder returnedString = new StringBuilder(0xff);
                     Get.GetPrivateProfileString("配置参数", "下载房间名称是否先清空房间", "否", returnedString, 0xff, m_strEquConfigFileName);
                     if ("是" == returnedString.ToString())
                     {
-                        // ToDlCleanConfigRoomName sends blank entries from index+1 upward, so
-                        // starting at 1 clears rooms 2 through 256 in pages of 32.
+                        // ToDlCleanConfigRoomName sends blank entries from the index upward, so
+                        // starting at 1 clears rooms 1 through 255 in pages of 32.
                         tempPoEqu.m_nLastIF8ConfigIndex = 1;
                         tempPoEqu.m_bConfigEndIF8 = false;
                         while (m_bTaskTreadContonl)
@@ -797,6 +797,7 @@ namespace IF8OnlineConfigTool
                             AddTaskInfo(strInfo);
                             str3 = str3 + " " + tempPoEqu.m_strEquName;
                             SetPGPos(2, 0);
+                            break;
                         }
                     }
                     // The index is reset after clearing so the real download starts from room 1
@@ -815,9 +816,9 @@ namespace IF8OnlineConfigTool
                                 SetPGPos(2, 0);
                                 break;
                             }
-                            // m_nLastIF8ConfigIndex holds the room number that ended the last full
-                            // page of 32.
-                            strInfo = $"{str2}设备 {tempPoEqu.m_nEquNo} 配置房间名称完成 {tempPoEqu.m_nLastIF8ConfigIndex} 项";
+                            // m_nLastIF8ConfigIndex points one past the room that ended the last
+                            // full page of 32.
+                            strInfo = $"{str2}设备 {tempPoEqu.m_nEquNo} 配置房间名称完成 {tempPoEqu.m_nLastIF8ConfigIndex - 1} 项";
                             AddTaskInfo(strInfo);
                             for (int num14 = 0; num14 < 1; num14++)
                             {
@@ -836,6 +837,7 @@ namespace IF8OnlineConfigTool
                         AddTaskInfo(strInfo);
                         str3 = str3 + " " + tempPoEqu.m_strEquName;
                         SetPGPos(2, 0);
+                        break;
                     }
                 }
                 // A short pause before the device is logged as finished, even if some of its paged
@@ -975,6 +977,7 @@ namespace IF8OnlineConfigTool
                         AddTaskInfo(strInfo);
                         str3 = str3 + " " + tempIF6PoEqu.m_strEquName;
                         SetPGPos(2, 0);
+                        break;
                     }
                 }
                 if (m_TaskList.bIF6DLService)
@@ -1005,8 +1008,8 @@ namespace IF8OnlineConfigTool
                         AddTaskInfo(strInfo);
                         str3 = str3 + " " + tempIF6PoEqu.m_strEquName;
                         SetPGPos(2, 0);
-                        // Unlike the other item loops, a quick-service timeout ends this step
-                        // instead of retrying.
+                        // As in the other item loops, a timeout ends this step instead of
+                        // retrying.
                         break;
                     }
                 }
@@ -1045,6 +1048,7 @@ namespace IF8OnlineConfigTool
                         AddTaskInfo(strInfo);
                         str3 = str3 + " " + tempIF6PoEqu.m_strEquName;
                         SetPGPos(2, 0);
+                        break;
                     }
                 }
                 if (m_TaskList.bIF6DLShangPin)
@@ -1082,6 +1086,7 @@ namespace IF8OnlineConfigTool
                         AddTaskInfo(strInfo);
                         str3 = str3 + " " + tempIF6PoEqu.m_strEquName;
                         SetPGPos(2, 0);
+                        break;
                     }
                 }
             }
@@ -1239,6 +1244,7 @@ namespace IF8OnlineConfigTool
         /// </summary>
         private static void ping_PingCompleted(object sender, PingCompletedEventArgs e)
         {
+            ((Ping)sender).Dispose();
             try
             {
                 PingReply reply = e.Reply;
@@ -1398,7 +1404,7 @@ namespace IF8OnlineConfigTool
         private static void ToIF8DLParam(bool bBaoFang, string strRoomNumber, CEqu pEqu)
         {
             CONFIGPARAM configparam = default(CONFIGPARAM);
-            StringBuilder returnedString = new StringBuilder();
+            StringBuilder returnedString = new StringBuilder(0xff);
             // The array sizes must match the native struct layout, because
             // Marshal.SizeOf(configparam) sets the send length below.
             configparam.Rev = new byte[3];
@@ -2120,8 +2126,10 @@ namespace IF8OnlineConfigTool
             IF8.UnicodeToMultiByte(array, 0, s, array.Length);
             CEqu.m_hIF8DLWelcomEvent.Reset();
             Thread.Sleep(50);
+            GCHandle handle = GCHandle.Alloc(array, GCHandleType.Pinned);
             IntPtr ptr = Marshal.UnsafeAddrOfPinnedArrayElement(array, 0);
             SDK.IF_SendConfigMessage(pEqu.m_strEquIP, (uint)pEqu.m_nEquPort, pEqu.m_nServerPort, pEqu.m_nEquNo, 0x8b, ptr, IF8.Text_Length(s));
+            handle.Free();
         }
 
         /// <summary>
@@ -2136,10 +2144,12 @@ namespace IF8OnlineConfigTool
             string s = returnedString.ToString();
             byte[] array = new byte[IF8.Text_Length(s) + 1];
             IF8.UnicodeToMultiByte(array, 0, s, array.Length);
-            CEqu.m_hIF8DLWelcomEvent.Reset();
+            CEqu.m_hIF8DLPoPosalEvent.Reset();
             Thread.Sleep(50);
+            GCHandle handle = GCHandle.Alloc(array, GCHandleType.Pinned);
             IntPtr ptr = Marshal.UnsafeAddrOfPinnedArrayElement(array, 0);
             SDK.IF_SendConfigMessage(pEqu.m_strEquIP, (uint)pEqu.m_nEquPort, pEqu.m_nServerPort, pEqu.m_nEquNo, 140, ptr, IF8.Text_Length(s));
+            handle.Free();
         }
 
         /// <summary>
@@ -2157,8 +2167,10 @@ namespace IF8OnlineConfigTool
             pEqu.m_nLastIF8ConfigFreeShangPinIndex = 1;
             CEqu.m_hIF8DLFreeShangPinEvent.Reset();
             Thread.Sleep(5);
+            GCHandle handle = GCHandle.Alloc(array, GCHandleType.Pinned);
             IntPtr ptr = Marshal.UnsafeAddrOfPinnedArrayElement(array, 0);
             SDK.IF_SendConfigMessage(pEqu.m_strEquIP, (uint)pEqu.m_nEquPort, pEqu.m_nServerPort, pEqu.m_nEquNo, 0x85, ptr, nSendLen);
+            handle.Free();
         }
 
         /// <summary>
@@ -2187,7 +2199,7 @@ namespace IF8OnlineConfigTool
                 int nSendLen = 0x169;
                 int startIndex = 1;
                 int nIndex = 1;
-                returnedString = new StringBuilder();
+                returnedString = new StringBuilder(0xff);
                 while (nIndex < 0x10)
                 {
                     string section = $"免费酒水{pEqu.m_nLastIF8ConfigFreeShangPinIndex}编号";
@@ -2233,8 +2245,10 @@ namespace IF8OnlineConfigTool
                 // loop see the end flag at once.
                 if (array[0] > 0)
                 {
+                    GCHandle handle = GCHandle.Alloc(array, GCHandleType.Pinned);
                     IntPtr ptr = Marshal.UnsafeAddrOfPinnedArrayElement(array, 0);
                     SDK.IF_SendConfigMessage(pEqu.m_strEquIP, (uint)pEqu.m_nEquPort, pEqu.m_nServerPort, pEqu.m_nEquNo, 0x85, ptr, nSendLen);
+                    handle.Free();
                 }
                 else
                 {
@@ -2255,7 +2269,7 @@ namespace IF8OnlineConfigTool
             int startIndex = 1;
             int nIndex = 1;
             string str;
-            StringBuilder returnedString = new StringBuilder();
+            StringBuilder returnedString = new StringBuilder(0xff);
             m_strConfigFileName = m_strEquConfigFileName;
             int num6 = 1;
             while (num6 < 11)
@@ -2295,8 +2309,10 @@ namespace IF8OnlineConfigTool
             Thread.Sleep(50);
             if (array[0] > 0)
             {
+                GCHandle handle = GCHandle.Alloc(array, GCHandleType.Pinned);
                 IntPtr ptr = Marshal.UnsafeAddrOfPinnedArrayElement(array, 0);
                 SDK.IF_SendConfigMessage(pEqu.m_strEquIP, (uint)pEqu.m_nEquPort, pEqu.m_nServerPort, pEqu.m_nEquNo, 0x86, ptr, nSendLen);
+                handle.Free();
             }
             else
             {
@@ -2318,7 +2334,7 @@ namespace IF8OnlineConfigTool
             int startIndex = 0;
             int num3 = 1;
             string str;
-            StringBuilder returnedString = new StringBuilder();
+            StringBuilder returnedString = new StringBuilder(0xff);
             m_strConfigFileName = m_strEquConfigFileName;
             for (int i = 1; i < 6; i++)
             {
@@ -2333,8 +2349,10 @@ namespace IF8OnlineConfigTool
             }
             CEqu.m_hIF8DLJiShiLevelEvent.Reset();
             Thread.Sleep(50);
+            GCHandle handle = GCHandle.Alloc(array, GCHandleType.Pinned);
             IntPtr ptr = Marshal.UnsafeAddrOfPinnedArrayElement(array, 0);
             SDK.IF_SendConfigMessage(pEqu.m_strEquIP, (uint)pEqu.m_nEquPort, pEqu.m_nServerPort, pEqu.m_nEquNo, 0x90, ptr, nSendLen);
+            handle.Free();
         }
 
         /// <summary>
@@ -2348,7 +2366,7 @@ namespace IF8OnlineConfigTool
             int nSendLen = 240;
             int startIndex = 0;
             string str;
-            StringBuilder returnedString = new StringBuilder();
+            StringBuilder returnedString = new StringBuilder(0xff);
             m_strConfigFileName = m_strEquConfigFileName;
             for (int i = 1; i < 11; i++)
             {
@@ -2374,8 +2392,10 @@ namespace IF8OnlineConfigTool
             }
             CEqu.m_hIF8DLServiceEvent.Reset();
             Thread.Sleep(50);
+            GCHandle handle = GCHandle.Alloc(array, GCHandleType.Pinned);
             IntPtr ptr = Marshal.UnsafeAddrOfPinnedArrayElement(array, 0);
             SDK.IF_SendConfigMessage(pEqu.m_strEquIP, (uint)pEqu.m_nEquPort, pEqu.m_nServerPort, pEqu.m_nEquNo, 0x8f, ptr, nSendLen);
+            handle.Free();
         }
 
         /// <summary>
@@ -2391,8 +2411,10 @@ namespace IF8OnlineConfigTool
             pEqu.m_nLastIF8ConfigMoShiMainIndex = 1;
             CEqu.m_hIF8DLMoShiMainEvent.Reset();
             Thread.Sleep(50);
+            GCHandle handle = GCHandle.Alloc(array, GCHandleType.Pinned);
             IntPtr ptr = Marshal.UnsafeAddrOfPinnedArrayElement(array, 0);
             SDK.IF_SendConfigMessage(pEqu.m_strEquIP, (uint)pEqu.m_nEquPort, pEqu.m_nServerPort, pEqu.m_nEquNo, 0x87, ptr, nSendLen);
+            handle.Free();
         }
 
         /// <summary>
@@ -2418,7 +2440,7 @@ namespace IF8OnlineConfigTool
                 int nSendLen = 0xf1;
                 int startIndex = 1;
                 int nIndex = 1;
-                returnedString = new StringBuilder();
+                returnedString = new StringBuilder(0xff);
                 while (nIndex < 11)
                 {
                     string section = $"服务主项目{pEqu.m_nLastIF8ConfigMoShiMainIndex}编号";
@@ -2456,8 +2478,10 @@ namespace IF8OnlineConfigTool
                 Thread.Sleep(50);
                 if (array[0] > 0)
                 {
+                    GCHandle handle = GCHandle.Alloc(array, GCHandleType.Pinned);
                     IntPtr ptr = Marshal.UnsafeAddrOfPinnedArrayElement(array, 0);
                     SDK.IF_SendConfigMessage(pEqu.m_strEquIP, (uint)pEqu.m_nEquPort, pEqu.m_nServerPort, pEqu.m_nEquNo, 0x87, ptr, nSendLen);
+                    handle.Free();
                 }
                 else
                 {
@@ -2479,8 +2503,10 @@ namespace IF8OnlineConfigTool
             pEqu.m_nLastIF8ConfigShangPinMainIndex = 1;
             CEqu.m_hIF8DLShangPinMainEvent.Reset();
             Thread.Sleep(50);
+            GCHandle handle = GCHandle.Alloc(array, GCHandleType.Pinned);
             IntPtr ptr = Marshal.UnsafeAddrOfPinnedArrayElement(array, 0);
             SDK.IF_SendConfigMessage(pEqu.m_strEquIP, (uint)pEqu.m_nEquPort, pEqu.m_nServerPort, pEqu.m_nEquNo, 0x89, ptr, nSendLen);
+            handle.Free();
         }
 
         /// <summary>
@@ -2506,7 +2532,7 @@ namespace IF8OnlineConfigTool
                 int nSendLen = 0xf1;
                 int startIndex = 1;
                 int nIndex = 1;
-                returnedString = new StringBuilder();
+                returnedString = new StringBuilder(0xff);
                 while (nIndex < 11)
                 {
                     string section = $"商品主类{pEqu.m_nLastIF8ConfigShangPinMainIndex}编号";
@@ -2544,8 +2570,10 @@ namespace IF8OnlineConfigTool
                 Thread.Sleep(50);
                 if (array[0] > 0)
                 {
+                    GCHandle handle = GCHandle.Alloc(array, GCHandleType.Pinned);
                     IntPtr ptr = Marshal.UnsafeAddrOfPinnedArrayElement(array, 0);
                     SDK.IF_SendConfigMessage(pEqu.m_strEquIP, (uint)pEqu.m_nEquPort, pEqu.m_nServerPort, pEqu.m_nEquNo, 0x89, ptr, nSendLen);
+                    handle.Free();
                 }
                 else
                 {
@@ -2570,12 +2598,12 @@ namespace IF8OnlineConfigTool
             int num4 = pEqu.m_nLastIF8ConfigIndex;
             while (num4 < 0x100)
             {
-                // Numbering starts at the saved index + 1. From index 1 the first page covers
-                // rooms 2 to 33 and saves 33 as the next start.
-                num4++;
+                // Numbering starts at the saved index. From index 1 the first page covers rooms 1
+                // to 32 and saves 33 as the next start.
                 array[num3++] = 0;
                 // The room number is stored as a single byte, so the loop has to stay below 0x100.
                 array[num3++] = (byte)num4;
+                num4++;
                 num3 += 6;
                 startIndex++;
                 if (0x20 == startIndex)
@@ -2583,8 +2611,10 @@ namespace IF8OnlineConfigTool
                     CEqu.m_hIF8DLRoomNameEvent.Reset();
                     Thread.Sleep(50);
                     array[0] = 0x20;
+                    GCHandle handle = GCHandle.Alloc(array, GCHandleType.Pinned);
                     IntPtr ptr = Marshal.UnsafeAddrOfPinnedArrayElement(array, 0);
                     SDK.IF_SendConfigMessage(pEqu.m_strEquIP, (uint)pEqu.m_nEquPort, pEqu.m_nServerPort, pEqu.m_nEquNo, 0x8e, ptr, nSendLen);
+                    handle.Free();
                     pEqu.m_nLastIF8ConfigIndex = num4;
                     return;
                 }
@@ -2597,8 +2627,10 @@ namespace IF8OnlineConfigTool
                 CEqu.m_hIF8DLRoomNameEvent.Reset();
                 Thread.Sleep(50);
                 array[0] = (byte)startIndex;
+                GCHandle handle = GCHandle.Alloc(array, GCHandleType.Pinned);
                 IntPtr ptr = Marshal.UnsafeAddrOfPinnedArrayElement(array, 0);
                 SDK.IF_SendConfigMessage(pEqu.m_strEquIP, (uint)pEqu.m_nEquPort, pEqu.m_nServerPort, pEqu.m_nEquNo, 0x8e, ptr, nSendLen);
+                handle.Free();
                 pEqu.m_nLastIF8ConfigIndex = 0x100;
                 pEqu.m_bConfigEndIF8 = true;
             }
@@ -2631,7 +2663,7 @@ namespace IF8OnlineConfigTool
                 int nSendLen = 1;
                 int startIndex = 0;
                 int num3 = 1;
-                returnedString = new StringBuilder();
+                returnedString = new StringBuilder(0xff);
                 int num4 = pEqu.m_nLastIF8ConfigIndex;
                 while (num4 < 0x100)
                 {
@@ -2660,26 +2692,34 @@ namespace IF8OnlineConfigTool
                         CEqu.m_hIF8DLRoomNameEvent.Reset();
                         Thread.Sleep(50);
                         array[0] = 0x20;
+                        GCHandle handle = GCHandle.Alloc(array, GCHandleType.Pinned);
                         IntPtr ptr2 = Marshal.UnsafeAddrOfPinnedArrayElement(array, 0);
                         SDK.IF_SendConfigMessage(pEqu.m_strEquIP, (uint)pEqu.m_nEquPort, pEqu.m_nServerPort, pEqu.m_nEquNo, 0x8e, ptr2, nSendLen);
-                        // The next call starts again at num4, so the room that ended a full page
-                        // is read and sent a second time at the start of the next page.
-                        pEqu.m_nLastIF8ConfigIndex = num4;
+                        handle.Free();
+                        // The next call starts at the room after the one that ended this page.
+                        pEqu.m_nLastIF8ConfigIndex = num4 + 1;
                         return;
                     }
                     num4++;
                 }
-                // When a call reads no rooms at all, nothing is sent and no event is set, so the
-                // caller's wait runs into its timeout.
+                // When a call reads no rooms at all, nothing is sent. Setting the event directly
+                // lets the waiting loop see the end flag at once.
                 if (startIndex > 0)
                 {
                     CEqu.m_hIF8DLRoomNameEvent.Reset();
                     Thread.Sleep(50);
                     array[0] = (byte)startIndex;
+                    GCHandle handle = GCHandle.Alloc(array, GCHandleType.Pinned);
                     IntPtr ptr2 = Marshal.UnsafeAddrOfPinnedArrayElement(array, 0);
                     SDK.IF_SendConfigMessage(pEqu.m_strEquIP, (uint)pEqu.m_nEquPort, pEqu.m_nServerPort, pEqu.m_nEquNo, 0x8e, ptr2, nSendLen);
+                    handle.Free();
                     pEqu.m_nLastIF8ConfigIndex = 0xff;
                     pEqu.m_bConfigEndIF8 = true;
+                }
+                else
+                {
+                    pEqu.m_bConfigEndIF8 = true;
+                    CEqu.m_hIF8DLRoomNameEvent.Set();
                 }
             }
         }
@@ -2700,8 +2740,10 @@ namespace IF8OnlineConfigTool
             pEqu.m_nCurIF8ConfigMoShiSubIndex = 1;
             CEqu.m_hIF8DLMoShiSubEvent.Reset();
             Thread.Sleep(50);
+            GCHandle handle = GCHandle.Alloc(array, GCHandleType.Pinned);
             IntPtr ptr = Marshal.UnsafeAddrOfPinnedArrayElement(array, 0);
             SDK.IF_SendConfigMessage(pEqu.m_strEquIP, (uint)pEqu.m_nEquPort, pEqu.m_nServerPort, pEqu.m_nEquNo, 0x88, ptr, nSendLen);
+            handle.Free();
         }
 
         /// <summary>
@@ -2729,7 +2771,7 @@ namespace IF8OnlineConfigTool
             {
                 m_strConfigFileName = m_strEquConfigFileName;
                 string str;
-                StringBuilder returnedString = new StringBuilder();
+                StringBuilder returnedString = new StringBuilder(0xff);
                 string section = $"服务主项目{pEqu.m_nLastIF8ConfigMoShiSubMainIndex}编号";
                 string str3 = $"服务子项目{pEqu.m_nLastIF8ConfigMoShiSubMainIndex}";
                 Get.GetPrivateProfileString("服务主项目", section, "", returnedString, 0xff, m_strConfigFileName);
@@ -2799,8 +2841,10 @@ namespace IF8OnlineConfigTool
                 {
                     CEqu.m_hIF8DLMoShiSubEvent.Reset();
                     Thread.Sleep(50);
+                    GCHandle handle = GCHandle.Alloc(array, GCHandleType.Pinned);
                     IntPtr ptr = Marshal.UnsafeAddrOfPinnedArrayElement(array, 0);
                     SDK.IF_SendConfigMessage(pEqu.m_strEquIP, (uint)pEqu.m_nEquPort, pEqu.m_nServerPort, pEqu.m_nEquNo, 0x88, ptr, nSendLen);
+                    handle.Free();
                 }
                 else
                 {
@@ -2825,8 +2869,10 @@ namespace IF8OnlineConfigTool
             pEqu.m_nLastIF8ConfigShangPinSubIndex = 1;
             CEqu.m_hIF8DLShangPinSubEvent.Reset();
             Thread.Sleep(50);
+            GCHandle handle = GCHandle.Alloc(array, GCHandleType.Pinned);
             IntPtr ptr = Marshal.UnsafeAddrOfPinnedArrayElement(array, 0);
             SDK.IF_SendConfigMessage(pEqu.m_strEquIP, (uint)pEqu.m_nEquPort, pEqu.m_nServerPort, pEqu.m_nEquNo, 0x8a, ptr, nSendLen);
+            handle.Free();
         }
 
         /// <summary>
@@ -2852,7 +2898,7 @@ namespace IF8OnlineConfigTool
             {
                 m_strConfigFileName = m_strEquConfigFileName;
                 string str;
-                StringBuilder returnedString = new StringBuilder();
+                StringBuilder returnedString = new StringBuilder(0xff);
                 string section = $"商品主类{pEqu.m_nLastIF8ConfigShangPinSubMainIndex}编号";
                 string str3 = $"商品子类{pEqu.m_nLastIF8ConfigShangPinSubMainIndex}";
                 pEqu.m_nLastIF8ConfigIndex++;
@@ -2919,8 +2965,10 @@ namespace IF8OnlineConfigTool
                 {
                     CEqu.m_hIF8DLShangPinSubEvent.Reset();
                     Thread.Sleep(50);
+                    GCHandle handle = GCHandle.Alloc(array, GCHandleType.Pinned);
                     IntPtr ptr = Marshal.UnsafeAddrOfPinnedArrayElement(array, 0);
                     SDK.IF_SendConfigMessage(pEqu.m_strEquIP, (uint)pEqu.m_nEquPort, pEqu.m_nServerPort, pEqu.m_nEquNo, 0x8a, ptr, nSendLen);
+                    handle.Free();
                 }
                 else
                 {
@@ -3067,8 +3115,10 @@ namespace IF8OnlineConfigTool
             CEqu.m_nLastIF6ConfigCommand = 0xca;
             if (pEqu.m_nLength > 0)
             {
+                GCHandle handle = GCHandle.Alloc(pEqu.m_buf, GCHandleType.Pinned);
                 IntPtr ptr = Marshal.UnsafeAddrOfPinnedArrayElement(pEqu.m_buf, pEqu.m_nCurrentPos);
                 SDK.IF_SendConfigMessage_IF6(pEqu.m_nEquCOM, 0, pEqu.m_nEquNo, 0xca, pEqu.m_nLastIF6ConfigIndex++, ptr, 0x10);
+                handle.Free();
                 pEqu.m_nCurrentPos += 0x10;
                 pEqu.m_nLength -= 0x10;
             }
@@ -3312,8 +3362,10 @@ namespace IF8OnlineConfigTool
                 array[0x10] = 0x30;
             }
             array[0x11] = 4;
+            GCHandle handle = GCHandle.Alloc(array, GCHandleType.Pinned);
             IntPtr ptr = Marshal.UnsafeAddrOfPinnedArrayElement(array, 0);
             SDK.IF_SendConfigMessage_IF6(pEqu.m_nEquCOM, 0, pEqu.m_nEquNo, 0xc9, 0, ptr, 0x12);
+            handle.Free();
             return true;
         }
 
@@ -3365,8 +3417,10 @@ namespace IF8OnlineConfigTool
                 }
                 array[index] = 0x25;
             }
+            GCHandle handle = GCHandle.Alloc(array, GCHandleType.Pinned);
             ptr = Marshal.UnsafeAddrOfPinnedArrayElement(array, 0);
             SDK.IF_SendConfigMessage_IF6(pEqu.m_nEquCOM, 1, pEqu.m_nEquNo, 0xcb, num, ptr, 0x10);
+            handle.Free();
             return true;
         }
 
@@ -3393,7 +3447,7 @@ namespace IF8OnlineConfigTool
                 array[i] = 0x20;
             }
             num2 = 0;
-            returnedString = new StringBuilder();
+            returnedString = new StringBuilder(0xff);
             string keyName = $"第{pEqu.m_nLastIF6ConfigIndex}项";
             Get.GetPrivateProfileString("快捷服务", keyName, "", returnedString, 0xff, m_strConfigFileName);
             str = returnedString.ToString();
@@ -3415,8 +3469,10 @@ namespace IF8OnlineConfigTool
                 }
                 array[index] = 0x25;
             }
+            GCHandle handle = GCHandle.Alloc(array, GCHandleType.Pinned);
             ptr = Marshal.UnsafeAddrOfPinnedArrayElement(array, 0);
             SDK.IF_SendConfigMessage_IF6(pEqu.m_nEquCOM, 1, pEqu.m_nEquNo, 0xcc, num, ptr, 0x10);
+            handle.Free();
             return true;
         }
 
@@ -3443,7 +3499,7 @@ namespace IF8OnlineConfigTool
                 array[i] = 0x20;
             }
             num2 = 0;
-            returnedString = new StringBuilder();
+            returnedString = new StringBuilder(0xff);
             string keyName = $"第{pEqu.m_nLastIF6ConfigIndex}项";
             Get.GetPrivateProfileString("技师类型", keyName, "", returnedString, 0xff, m_strConfigFileName);
             str = returnedString.ToString();
@@ -3465,8 +3521,10 @@ namespace IF8OnlineConfigTool
                 }
                 array[index] = 0x25;
             }
+            GCHandle handle = GCHandle.Alloc(array, GCHandleType.Pinned);
             ptr = Marshal.UnsafeAddrOfPinnedArrayElement(array, 0);
             SDK.IF_SendConfigMessage_IF6(pEqu.m_nEquCOM, 1, pEqu.m_nEquNo, 0xcd, num, ptr, 0x10);
+            handle.Free();
             return true;
         }
 
@@ -3492,7 +3550,7 @@ namespace IF8OnlineConfigTool
                 array[i] = 0x20;
             }
             num2 = 0;
-            returnedString = new StringBuilder();
+            returnedString = new StringBuilder(0xff);
             string keyName = $"第{pEqu.m_nLastIF6ConfigIndex}项";
             Get.GetPrivateProfileString("商品", keyName, "", returnedString, 0xff, m_strConfigFileName);
             str = returnedString.ToString();
@@ -3514,8 +3572,10 @@ namespace IF8OnlineConfigTool
                 }
                 array[index] = 0x25;
             }
+            GCHandle handle = GCHandle.Alloc(array, GCHandleType.Pinned);
             ptr = Marshal.UnsafeAddrOfPinnedArrayElement(array, 0);
             SDK.IF_SendConfigMessage_IF6(pEqu.m_nEquCOM, 1, pEqu.m_nEquNo, 0xce, num, ptr, 0x10);
+            handle.Free();
             return true;
         }
 

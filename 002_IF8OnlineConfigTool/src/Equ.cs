@@ -142,6 +142,12 @@ namespace IF8OnlineConfigTool
             // Server and device ports both default to 8900 until set otherwise.
             m_nServerPort = 8900;
             m_nEquPort = 8900;
+        }
+
+        // The shared events are made once, so a device made later cannot replace one that a
+        // download is waiting on.
+        static CEqu()
+        {
             //IF6部分相关
             m_hIF6DLParamEvent = new AutoResetEvent(false);
             m_hIF6DLLogoEvent = new AutoResetEvent(false);

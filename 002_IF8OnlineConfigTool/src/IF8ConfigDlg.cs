@@ -46,14 +46,18 @@ namespace IF8OnlineConfigTool
         {
             // Paints the background before drawing any text. Index is -1 when there is no item to
             // draw, and then only the background and focus rectangle are drawn.
-            e.Graphics.FillRectangle(new System.Drawing.SolidBrush(e.BackColor), e.Bounds);
+            using (System.Drawing.SolidBrush back = new System.Drawing.SolidBrush(e.BackColor))
+                e.Graphics.FillRectangle(back, e.Bounds);
             if (e.Index >= 0)
             {
-                System.Drawing.StringFormat sf = new System.Drawing.StringFormat();
-                sf.LineAlignment = System.Drawing.StringAlignment.Center;
-                e.Graphics.DrawString(((System.Windows.Forms.ListBox)sender).Items[e.Index].ToString(), e.Font,
-                            new System.Drawing.SolidBrush(e.ForeColor),
-                            e.Bounds, sf);
+                using (System.Drawing.StringFormat sf = new System.Drawing.StringFormat())
+                using (System.Drawing.SolidBrush fore = new System.Drawing.SolidBrush(e.ForeColor))
+                {
+                    sf.LineAlignment = System.Drawing.StringAlignment.Center;
+                    e.Graphics.DrawString(((System.Windows.Forms.ListBox)sender).Items[e.Index].ToString(), e.Font,
+                                fore,
+                                e.Bounds, sf);
+                }
             }
             e.DrawFocusRectangle();//焦点框
         }
@@ -123,16 +127,18 @@ namespace IF8OnlineConfigTool
 
         private void OnBnClickedButtonSelectFile_Click(object sender, EventArgs e)
         {
-            string path = string.Empty;
+            // Cancelling the dialog keeps the path chosen before.
+            string path = CEqus.m_strEquConfigFileName;
             OpenFileDialog dlg = new OpenFileDialog();
             dlg.InitialDirectory = System.Environment.CurrentDirectory;
+            // The current directory stays the folder the tool started in, which the default
+            // configuration files and the help are read from.
+            dlg.RestoreDirectory = true;
             dlg.Filter = "文本文件(*.ini)|*.ini|所有文件(*.*)|*.*";
             if (dlg.ShowDialog() == DialogResult.OK)
             {
                 path = dlg.FileName;
             }
-            // Cancelling the dialog stores an empty path, so later download clicks stop at the
-            // missing-file warning.
             CEqus.m_strEquConfigFileName = m_edtConfigFilePath.Text = path;
         }
 
@@ -477,7 +483,7 @@ namespace IF8OnlineConfigTool
             }
             // Clears every flag left by the previous task, so only the flags set below run.
             CEqus.m_TaskList.clear();
-            StringBuilder value = new StringBuilder();
+            StringBuilder value = new StringBuilder(255);
             // A missing key falls back to "是", so automatic room numbering is the default. The
             // value is read into a buffer of at most 255 characters.
             Get.GetPrivateProfileString("配置参数", "是否自动使用设备名称做房间号", "是", value, 255, CEqus.m_strEquConfigFileName);
@@ -497,9 +503,10 @@ namespace IF8OnlineConfigTool
                     MessageBoxIcon.Warning);
                      return;
                 }
-                // Cancel also returns an empty string, which is stored like any other input before
-                // the thread starts.
+                // Cancel returns an empty string, as an empty input does, and starts no download.
                 string  shuruinput = Microsoft.VisualBasic.Interaction.InputBox("请输入房间号", "房间号", "", -1, -1);
+                if (shuruinput == "")
+                    return;
                 CEqus.m_strRoomNumber = shuruinput;
                 CEqus.m_TaskList.bIF8DLParam = true;
                 CEqus.m_bBaoFang = true;
@@ -873,6 +880,11 @@ namespace IF8OnlineConfigTool
         {
             // Relative to the current directory. Encoding.Default reads the file using the system
             // ANSI code page.
+            if (!File.Exists(@".\\下载说明.ini"))
+            {
+                MessageBox.Show("下载说明文件未发现", "下载说明");
+                return;
+            }
             string txt = File.ReadAllText(@".\\下载说明.ini", Encoding.Default);
             MessageBox.Show(txt, "下载说明");
         }

@@ -117,7 +117,7 @@ namespace IF8OnlineConfigTool
 
         //1.6.1    发送一个文本消息（Unicode格式）
         [DllImport(DllPath, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Auto)]
-        public static extern bool IF_SendTextMessageUnicode(int nComPort, int nEquID, Char pParam, int nLen);
+        public static extern bool IF_SendTextMessageUnicode(int nComPort, int nEquID, IntPtr pParam, int nLen);
 
         //1.7    发送一个顺序音乐列表
         [DllImport(DllPath, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Auto)]

@@ -12,7 +12,7 @@ namespace IF8OnlineConfigTool
         /// The fixed-size array attributes define the unmanaged layout; arrays assigned at runtime
         /// must match these lengths for marshalling to produce the expected block.
         /// </summary>
-        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 3, ArraySubType = UnmanagedType.U4)]
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 3)]
         public byte[] Rev;                    /**< Reserved for 3 bytes */
 
         /// <summary>
@@ -50,12 +50,12 @@ namespace IF8OnlineConfigTool
         /// Ten slots, one per service main menu entry, so ServiceMainCount beyond 10 has no slot to
         /// hold its sub count.
         /// </summary>
-        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 10, ArraySubType = UnmanagedType.U4)]
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 10)]
         public byte[] ServiceSubCount;    /**<服务项目主菜单下分别对应的项目个数 */
         /// <summary>
         /// Ten slots, one per goods main menu entry, matching the limit of ShangPinMainCount.
         /// </summary>
-        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 10, ArraySubType = UnmanagedType.U4)]
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 10)]
         public byte[] ShangPinSubCount;   /**<上钟项目下分别对应的项目个数 */
         public byte FreeShangPinCount;    /**<默认上钟项目个数 */
 
@@ -78,7 +78,7 @@ namespace IF8OnlineConfigTool
         /// Trailing reserved bytes that pad the structure; their count belongs to the layout, so
         /// adding a field means taking bytes from here to keep the total size unchanged.
         /// </summary>
-        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 7, ArraySubType = UnmanagedType.U4)]
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 7)]
         public byte[] Revlast;
 
 

@@ -99,11 +99,11 @@ namespace IF8OnlineConfigTool
         public UInt32[] FeMale_JiShi_Counts;
         [MarshalAs(UnmanagedType.ByValArray, SizeConst = 30, ArraySubType = UnmanagedType.U4)]
         public UInt32[] Male_JiShi_Counts;
-        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 30, ArraySubType = UnmanagedType.U4)]
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 30, ArraySubType = UnmanagedType.R4)]
         public Single[] JiaZhong_Counts;
         [MarshalAs(UnmanagedType.ByValArray, SizeConst = 30, ArraySubType = UnmanagedType.U4)]
         public UInt32[] JiShi_Types;
-        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 30, ArraySubType = UnmanagedType.U4)]
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 30, ArraySubType = UnmanagedType.U8)]
         public Int64[] Card_IDs;
         [MarshalAs(UnmanagedType.ByValArray, SizeConst = 30, ArraySubType = UnmanagedType.U4)]
         public UInt32[] MoShi_IDs;
@@ -115,11 +115,11 @@ namespace IF8OnlineConfigTool
     /// </summary>
     public struct T_COMMAND_PARAM_KE_REN
     {
-        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 20, ArraySubType = UnmanagedType.LPStr)]
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 20, ArraySubType = UnmanagedType.Struct)]
         public T_COMMAND_PARAM_KE_REN_ShouPai_Number_Struct[] ShouPai_Number_Array;
-        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 20, ArraySubType = UnmanagedType.LPStr)]
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 20, ArraySubType = UnmanagedType.Struct)]
         public T_COMMAND_PARAM_KE_REN_Room_Number_Struct[] Room_Number_Array;
-        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 20, ArraySubType = UnmanagedType.LPStr)]
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 20, ArraySubType = UnmanagedType.Struct)]
         public T_COMMAND_PARAM_KE_REN_Bed_Number_Struct[] Bed_Number_Array;
 
     };

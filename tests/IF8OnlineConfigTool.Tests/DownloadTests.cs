@@ -42,7 +42,10 @@ namespace Tests
 
             Tick("8003");
             Press("m_btnDownConfig");
-            Form input = Ui.WaitFor(() => Ui.Find(f => f.Text == "房间号" && f.Visible));
+            Form cancelled = Ui.WaitFor(() => Ui.Find(f => f.Text == "房间号" && f.Visible));
+            Ui.On(cancelled, () => cancelled.CancelButton.PerformClick());
+            Press("m_btnDownConfig");
+            Form input = Ui.WaitFor(() => Ui.Find(f => f.Text == "房间号" && f.Visible && f != cancelled));
             Ui.On(input, () =>
             {
                 input.Controls.OfType<TextBox>().Single().Text = "0123";
@@ -107,6 +110,37 @@ namespace Tests
         }
 
         [Fact]
+        public void DownloadBusinessData_SendsANameOfTwentyCharactersWhole()
+        {
+            Choose(OwnFile("IFConfig_IF8.ini", "免费酒水1名称=茶水", "免费酒水1名称=ABCDEFGHIJKLMNOPQRST"));
+            Tick("8001");
+            Check("m_chkFree");
+            Run("m_btnStartDown");
+            Assert.Equal(Field("ABCDEFGHIJKLMNOPQRST", 20), Sent().Last(s => s.Command == 0x85).Data.Skip(5).Take(20));
+        }
+
+        [Fact]
+        public void DownloadRoomNames_EndsWithNoRoomsAndWhenTheDeviceFallsSilent()
+        {
+            Choose(OwnFile("IFConfig_IF8.ini", "房间1楼层=1", ""));
+            Tick("8001");
+            Check("m_chkRoomName");
+            string[] lines = Run("m_btnStartDown", 30);
+            Assert.Empty(Sent());
+            Assert.Contains(lines, l => l.EndsWith("设备 1 配置房间名称全部完成"));
+            Assert.EndsWith("配置失败设备; 无", lines.Last(l => l.Length > 0));
+
+            // silent from a page of the clearing on, each paged step gives the device up once
+            OwnFile("IFConfig_IF8.ini", "下载房间名称是否先清空房间=否", "下载房间名称是否先清空房间=是");
+            Press("m_btnStartDown");
+            Ui.Until(() => Sent().Any(s => s.Command == 0x8e));
+            Environment.SetEnvironmentVariable("ISMARTBELL_SILENT", "127.0.0.11");
+            Ui.Until(() => Lines().Count(l => l.Contains("配置失败设备")) == 2 && CEqus.m_pTaskThread == null, 30);
+            Assert.Contains(Lines(), l => l.EndsWith("设备 1 配置房间名称超时无回应"));
+            Assert.Contains("配置失败设备; 8001", Lines().Last(l => l.Length > 0));
+        }
+
+        [Fact]
         public void DownloadBusinessData_WithNothingTicked_AsksForAnItem()
         {
             Tick("8001");
@@ -156,6 +190,9 @@ namespace Tests
             LinkLabel help = Ui.Field<LinkLabel>(dialog, "linkLabel1");
             Ui.Raise(help, "OnLinkClicked", new LinkLabelLinkClickedEventArgs(help.Links[0]));
             Assert.Equal(File.ReadAllText(Path.Combine(tool.Dir, "下载说明.ini")), Ui.Answer());
+            File.Delete(Path.Combine(tool.Dir, "下载说明.ini"));
+            Ui.Raise(help, "OnLinkClicked", new LinkLabelLinkClickedEventArgs(help.Links[0]));
+            Assert.Equal("下载说明文件未发现", Ui.Answer());
         }
 
         [Fact]
