@@ -103,7 +103,7 @@ namespace IF8OnlineConfigTool
         public Single[] JiaZhong_Counts;
         [MarshalAs(UnmanagedType.ByValArray, SizeConst = 30, ArraySubType = UnmanagedType.U4)]
         public UInt32[] JiShi_Types;
-        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 30, ArraySubType = UnmanagedType.U8)]
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 30, ArraySubType = UnmanagedType.I8)]
         public Int64[] Card_IDs;
         [MarshalAs(UnmanagedType.ByValArray, SizeConst = 30, ArraySubType = UnmanagedType.U4)]
         public UInt32[] MoShi_IDs;
