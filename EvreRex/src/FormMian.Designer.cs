@@ -37,7 +37,7 @@ namespace EvreRex
             this.lbe_State = new System.Windows.Forms.Label();
             this.label_Talk_Time = new System.Windows.Forms.Label();
             this.lbl_Room = new System.Windows.Forms.Label();
-            this.totip_str = new System.Windows.Forms.ToolTip(this.components);
+            this.toolTip = new System.Windows.Forms.ToolTip(this.components);
             this.btn_Menu = new System.Windows.Forms.Button();
             this.btn_Mini = new System.Windows.Forms.Button();
             this.btn_Close = new System.Windows.Forms.Button();
@@ -79,7 +79,7 @@ namespace EvreRex
             this.btn_End.Size = new System.Drawing.Size(153, 40);
             this.btn_End.TabIndex = 18;
             this.btn_End.Text = "挂 断(&C)";
-            this.totip_str.SetToolTip(this.btn_End, "快捷键:Alt+C");
+            this.toolTip.SetToolTip(this.btn_End, "快捷键:Alt+C");
             this.btn_End.UseVisualStyleBackColor = false;
             this.btn_End.Click += new System.EventHandler(this.btn_End_Click);
             this.btn_End.MouseEnter += new System.EventHandler(this.btn_End_MouseEnter);
@@ -93,12 +93,12 @@ namespace EvreRex
             this.btn_Start.Size = new System.Drawing.Size(153, 40);
             this.btn_Start.TabIndex = 18;
             this.btn_Start.Text = "呼 叫(&Z)";
-            this.totip_str.SetToolTip(this.btn_Start, "快捷键:Alt+C");
+            this.toolTip.SetToolTip(this.btn_Start, "快捷键:Alt+C");
             this.btn_Start.UseVisualStyleBackColor = false;
             this.btn_Start.Click += new System.EventHandler(this.btn_Start_Click);
-            this.btn_Start.MouseDown += new System.Windows.Forms.MouseEventHandler(this.btm_Start_MouseDown);
+            this.btn_Start.MouseDown += new System.Windows.Forms.MouseEventHandler(this.btn_Start_MouseDown);
             this.btn_Start.MouseEnter += new System.EventHandler(this.btn_Start_MouseEnter);
-            this.btn_Start.MouseUp += new System.Windows.Forms.MouseEventHandler(this.btm_Start_MouseUp);
+            this.btn_Start.MouseUp += new System.Windows.Forms.MouseEventHandler(this.btn_Start_MouseUp);
             // 
             // lbe_State
             // 
@@ -108,7 +108,7 @@ namespace EvreRex
             this.lbe_State.Name = "lbe_State";
             this.lbe_State.Size = new System.Drawing.Size(0, 20);
             this.lbe_State.TabIndex = 21;
-            this.totip_str.SetToolTip(this.lbe_State, "通话状态");
+            this.toolTip.SetToolTip(this.lbe_State, "通话状态");
             this.lbe_State.Resize += new System.EventHandler(this.lbe_State_Resize);
             // 
             // label_Talk_Time
@@ -119,7 +119,7 @@ namespace EvreRex
             this.label_Talk_Time.Name = "label_Talk_Time";
             this.label_Talk_Time.Size = new System.Drawing.Size(0, 20);
             this.label_Talk_Time.TabIndex = 21;
-            this.totip_str.SetToolTip(this.label_Talk_Time, "通话时长");
+            this.toolTip.SetToolTip(this.label_Talk_Time, "通话时长");
             this.label_Talk_Time.Resize += new System.EventHandler(this.label_Talk_Time_Resize);
             // 
             // lbl_Room
@@ -133,7 +133,7 @@ namespace EvreRex
             this.lbl_Room.Name = "lbl_Room";
             this.lbl_Room.Size = new System.Drawing.Size(0, 20);
             this.lbl_Room.TabIndex = 21;
-            this.totip_str.SetToolTip(this.lbl_Room, "房间");
+            this.toolTip.SetToolTip(this.lbl_Room, "房间");
             this.lbl_Room.Resize += new System.EventHandler(this.lbl_Room_Resize);
             // 
             // btn_Menu
@@ -146,7 +146,7 @@ namespace EvreRex
             this.btn_Menu.Name = "btn_Menu";
             this.btn_Menu.Size = new System.Drawing.Size(24, 23);
             this.btn_Menu.TabIndex = 19;
-            this.totip_str.SetToolTip(this.btn_Menu, "菜单");
+            this.toolTip.SetToolTip(this.btn_Menu, "菜单");
             this.btn_Menu.UseVisualStyleBackColor = true;
             this.btn_Menu.MouseDown += new System.Windows.Forms.MouseEventHandler(this.btn_Menu_MouseDown);
             // 
@@ -160,7 +160,7 @@ namespace EvreRex
             this.btn_Mini.Name = "btn_Mini";
             this.btn_Mini.Size = new System.Drawing.Size(24, 23);
             this.btn_Mini.TabIndex = 19;
-            this.totip_str.SetToolTip(this.btn_Mini, "最小化");
+            this.toolTip.SetToolTip(this.btn_Mini, "最小化");
             this.btn_Mini.UseVisualStyleBackColor = true;
             this.btn_Mini.Click += new System.EventHandler(this.btn_Mini_Click);
             // 
@@ -174,7 +174,7 @@ namespace EvreRex
             this.btn_Close.Name = "btn_Close";
             this.btn_Close.Size = new System.Drawing.Size(24, 23);
             this.btn_Close.TabIndex = 19;
-            this.totip_str.SetToolTip(this.btn_Close, "关闭");
+            this.toolTip.SetToolTip(this.btn_Close, "关闭");
             this.btn_Close.UseVisualStyleBackColor = true;
             this.btn_Close.Click += new System.EventHandler(this.btn_Close_Click);
             // 
@@ -253,7 +253,7 @@ namespace EvreRex
             this.Tag = "";
             this.Text = "语音对讲";
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.FormMian_FormClosing);
-            this.Load += new System.EventHandler(this.Form2_Load);
+            this.Load += new System.EventHandler(this.FormMian_Load);
             this.MouseDown += new System.Windows.Forms.MouseEventHandler(this.FormMian_MouseDown);
             this.MouseMove += new System.Windows.Forms.MouseEventHandler(this.FormMian_MouseMove);
             this.menu.ResumeLayout(false);
@@ -273,7 +273,7 @@ namespace EvreRex
         private System.Windows.Forms.Label lbe_State;
         private System.Windows.Forms.Label label_Talk_Time;
         private System.Windows.Forms.Label lbl_Room;
-        private System.Windows.Forms.ToolTip totip_str;
+        private System.Windows.Forms.ToolTip toolTip;
         private System.Windows.Forms.Button btn_Menu;
         private System.Windows.Forms.Timer timer_Call;
         private System.Windows.Forms.Timer timer_HangUp;

@@ -35,7 +35,7 @@ namespace EvreRex
         State state = State.Free_State;
         System.Threading.Timer threadTimer = null;
         SDK sdk;
-        System.Drawing.Point mPoint;
+        Point mPoint;
         Stopwatch sw;
         Room room = null;
         HangUp_Type HangUp_re;
@@ -44,7 +44,7 @@ namespace EvreRex
         int inputDeviceNumber = 0;      //采集声音设备
 
         //挂断倒计时次数
-        int senmo = 1;
+        int hangUpCount = 1;
         int second = 0;
 
         DateTime oldtime = DateTime.MinValue;
@@ -56,16 +56,16 @@ namespace EvreRex
         public FormMian()
         {
             InitializeComponent();
-            this.Disposed += new EventHandler(OnPanelDisposed);
+            this.Disposed += new EventHandler(FormMian_Disposed);
         }
 
         /// <summary>
         /// 待通话状态
         /// </summary>
-        void Form2_Load(object sender, EventArgs e)
+        void FormMian_Load(object sender, EventArgs e)
         {
             // Mono 在 ShowInTaskbar 重建窗口时会再次触发 Load, 端口和监听线程只打开一次
-            this.Load -= this.Form2_Load;
+            this.Load -= this.FormMian_Load;
             AppDomain.CurrentDomain.AssemblyResolve += CurrentDomain_AssemblyResolve;
 
             sdk = new SDK();
@@ -75,9 +75,9 @@ namespace EvreRex
 
             threadTimer = new System.Threading.Timer(TimerUp, null, -1, 2000);
             this.btn_End.Hide();
-            this.pict_State.Location = new System.Drawing.Point((this.Width - this.pict_State.Width) / 2, this.pict_State.Location.Y);
+            this.pict_State.Location = new Point((this.Width - this.pict_State.Width) / 2, this.pict_State.Location.Y);
         }
-        void OnPanelDisposed(object sender, EventArgs e)
+        void FormMian_Disposed(object sender, EventArgs e)
         {
             Disconnect();
         }
@@ -202,7 +202,7 @@ namespace EvreRex
                                     endPoint = RemotePoint;
                                     udpListener.Send(sdk.CMD_SHOU_DAO_TONG_YI, sdk.CMD_SHOU_DAO_TONG_YI.Length, RemotePoint);
                                     state = State.Call_State;
-                                    pict_State.Image = EvreRex.Properties.Resources.huatong;
+                                    pict_State.Image = Properties.Resources.huatong;
                                     btn_Start.BackColor = Color.Ivory;
                                     btn_Start.Text = "按住说话(&Z)";
                                     btn_Start.Show();
@@ -275,7 +275,7 @@ namespace EvreRex
         /// <summary>
         /// 通话录制声音并发送
         /// </summary>
-        void waveIn_DataAvailable(object sender, NAudio.Wave.WaveInEventArgs e)
+        void waveIn_DataAvailable(object sender, WaveInEventArgs e)
         {
             byte[] encoded = selectedCodec.Encode(e.Buffer, 0, e.BytesRecorded);
             if (isspeak == true && Toisspeak == false && state == State.Call_State)
@@ -328,7 +328,7 @@ namespace EvreRex
                 btnCtrl.Location = new Point(p.X + rdm.Next(-offst, offst), p.Y + rdm.Next(-offst, offst));
                 //强制刷新当前界面
                 btnCtrl.Refresh();
-                System.Threading.Thread.Sleep(10);
+                Thread.Sleep(10);
 
             }
             btnCtrl.Location = p;
@@ -338,7 +338,7 @@ namespace EvreRex
         /// </summary>
         /// <param name="btnCtrl"></param>
         /// <param name="intS"></param>
-        private void btcCtrlZoom(Button btnCtrl, int intS)
+        private void btnCtrlZoom(Button btnCtrl, int intS)
         {
             Size s = btnCtrl.Size;
             Point p = btnCtrl.Location;
@@ -353,7 +353,7 @@ namespace EvreRex
 
                 //图片缩小化的回馈时间
                 btnCtrl.Refresh();
-                System.Threading.Thread.Sleep(intS * i);
+                Thread.Sleep(intS * i);
             }
 
             for (int i = 5; i >= 1; i--)
@@ -364,7 +364,7 @@ namespace EvreRex
                 btnCtrl.Font = new Font(f.OriginalFontName, f.Size - Convert.ToInt32(rat * 20 * i), f.Style);
                 //图片恢复化的回馈时间
                 btnCtrl.Refresh();
-                System.Threading.Thread.Sleep(intS * i);
+                Thread.Sleep(intS * i);
             }
             //恢复按钮大小
             btnCtrl.Size = s;
@@ -378,7 +378,7 @@ namespace EvreRex
         /// <param name="e"></param>
         private void btn_Start_MouseEnter(object sender, EventArgs e)
         {
-            btcCtrlZoom(this.btn_Start, 10);
+            btnCtrlZoom(this.btn_Start, 10);
         }
         /// <summary>
         /// 鼠标经过停止按钮
@@ -387,7 +387,7 @@ namespace EvreRex
         /// <param name="e"></param>
         private void btn_End_MouseEnter(object sender, EventArgs e)
         {
-            btcCtrlZoom(this.btn_End, 10);
+            btnCtrlZoom(this.btn_End, 10);
         }
         /// <summary>
         /// 计时器 每2秒一次用于处理断开或超时
@@ -403,14 +403,11 @@ namespace EvreRex
             else
             {
                 newtime = DateTime.Now;
-                TimeSpan ts;
-                TimeSpan t1 = new TimeSpan(newtime.Ticks);
-                t1 = t1.Subtract(new TimeSpan(oldtime.Ticks));
-                ts = t1.Duration();
+                TimeSpan ts = (newtime - oldtime).Duration();
 
                 if (ts.Seconds > 40 && (state == State.Called_State || state == State.Calling_State))
                 {
-                    udpListener.Send(sdk.CMD_TONG_ZHI_CALL_END, sdk.CMD_TONG_YI_CALL.Length, endPoint);
+                    udpListener.Send(sdk.CMD_TONG_ZHI_CALL_END, sdk.CMD_TONG_ZHI_CALL_END.Length, endPoint);
                     Disconnect();
                     if (state == State.Calling_State)
                         HangUp_re = HangUp_Type.Re_hujiao_timeout;
@@ -431,7 +428,7 @@ namespace EvreRex
                 {
                     if (ts.Seconds > 40 && (state == State.Called_State || state == State.Calling_State))
                     {
-                        udpListener.Send(sdk.CMD_TONG_ZHI_CALL_END, sdk.CMD_TONG_YI_CALL.Length, endPoint);
+                        udpListener.Send(sdk.CMD_TONG_ZHI_CALL_END, sdk.CMD_TONG_ZHI_CALL_END.Length, endPoint);
                         Disconnect();
                         if (state == State.Calling_State)
                             HangUp_re = HangUp_Type.Re_hujiao_timeout;
@@ -450,12 +447,12 @@ namespace EvreRex
                             this.btn_End.Show();
                             this.lbl_Room.Text = this.room.Name;
                             this.lbe_State.Text = "收到呼叫";
-                            pict_State.Image = EvreRex.Properties.Resources.bei_jiao;
+                            pict_State.Image = Properties.Resources.bei_jiao;
                             this.Visible = true;
                             this.TopMost = true;
                             this.TopMost = false;
                             iscall = true;
-                            CallPlayer = new SoundPlayer(EvreRex.Properties.Resources.ResourceManager.GetStream("A"));
+                            CallPlayer = new SoundPlayer(Properties.Resources.ResourceManager.GetStream("A"));
                           
                             if (CallPlayer != null)
                                 CallPlayer.PlayLooping();
@@ -469,7 +466,7 @@ namespace EvreRex
                         if (iscall == false)
                         {
 
-                            CallPlayer = new SoundPlayer(EvreRex.Properties.Resources.ResourceManager.GetStream("A"));
+                            CallPlayer = new SoundPlayer(Properties.Resources.ResourceManager.GetStream("A"));
                             if (CallPlayer != null)
                                 CallPlayer.PlayLooping();
 
@@ -479,7 +476,7 @@ namespace EvreRex
                 }
             }
         }
-        private void btm_Start_MouseDown(object sender, MouseEventArgs e)
+        private void btn_Start_MouseDown(object sender, MouseEventArgs e)
         {
             if (state == State.Call_State)
             {
@@ -495,7 +492,7 @@ namespace EvreRex
                 }
             }
         }
-        private void btm_Start_MouseUp(object sender, MouseEventArgs e)
+        private void btn_Start_MouseUp(object sender, MouseEventArgs e)
         {
             if (state == State.Call_State)
             {
@@ -552,7 +549,7 @@ namespace EvreRex
         {
             if (state == State.Calling_State || state == State.Call_State || state == State.Called_State)
             {
-                udpListener.Send(sdk.CMD_TONG_ZHI_CALL_END, sdk.CMD_TONG_YI_CALL.Length, endPoint);
+                udpListener.Send(sdk.CMD_TONG_ZHI_CALL_END, sdk.CMD_TONG_ZHI_CALL_END.Length, endPoint);
                 state = State.HangUp_State;
                 Disconnect();
             }
@@ -573,7 +570,7 @@ namespace EvreRex
                 threadTimer.Change(-1, 2000);
                 udpListener.Send(sdk.CMD_TONG_YI_CALL, sdk.CMD_TONG_YI_CALL.Length, endPoint);
                 state = State.Call_State;
-                pict_State.Image = EvreRex.Properties.Resources.huatong;
+                pict_State.Image = Properties.Resources.huatong;
                 btn_Start.BackColor = Color.Ivory;
                 btn_Start.Text = "按住说话(&Z)";
                 btn_End.Text = "挂 断(&C)";
@@ -590,12 +587,12 @@ namespace EvreRex
                 if (d.DialogResult == DialogResult.OK)
                 {
                     Room r = d.room;
-                    byte[] value = Encoding.Default.GetBytes(r.LoacName);
+                    byte[] value = Encoding.Default.GetBytes(r.LocalName);
                     Array.Copy(value, 0, this.sdk.CMD_HU_JIAO, 6, value.Length);
                     endPoint = r.IPendPoint;
                     udpListener.Send(this.sdk.CMD_HU_JIAO, this.sdk.CMD_HU_JIAO.Length, endPoint);
                     state = State.Calling_State;
-                    pict_State.Image = EvreRex.Properties.Resources.hu_jiao;
+                    pict_State.Image = Properties.Resources.hu_jiao;
                     this.btn_Start.Hide();
                     this.btn_End.Text = "挂 断(&C)";
                     this.btn_End.Show();
@@ -638,7 +635,7 @@ namespace EvreRex
 
         private void FormMian_MouseDown(object sender, MouseEventArgs e)
         {
-            mPoint = new System.Drawing.Point(e.X, e.Y);
+            mPoint = new Point(e.X, e.Y);
         }
 
         private void FormMian_MouseMove(object sender, MouseEventArgs e)
@@ -715,12 +712,12 @@ namespace EvreRex
         /// </summary>
         /// <param name="str"></param>
         /// <returns></returns>
-        public static byte[] StingToASCII(string str)
+        public static byte[] StringToASCII(string str)
         {
             int intValue = 0x0A;
             int value = 0;
             byte[] arrstr = new byte[intValue];
-            byte[] byStr = System.Text.Encoding.Default.GetBytes(str);
+            byte[] byStr = Encoding.Default.GetBytes(str);
             foreach (byte b in byStr)
             {
                 arrstr[value] = b;
@@ -771,7 +768,7 @@ namespace EvreRex
 
         private void timer_HangUp_Tick(object sender, EventArgs e)
         {
-            if (state == State.HangUp_State && second > senmo)
+            if (state == State.HangUp_State && second > hangUpCount)
             {
                 endPoint = null;
                 timer_Call.Enabled = false;
@@ -780,8 +777,8 @@ namespace EvreRex
                 label_Talk_Time.Text = string.Empty;
                 lbl_Room.Text = string.Empty;
                 lbe_State.Text = string.Empty;
-                pict_State.Image = EvreRex.Properties.Resources.dian_hua;
-                btn_Start.BackColor = System.Drawing.Color.LimeGreen;
+                pict_State.Image = Properties.Resources.dian_hua;
+                btn_Start.BackColor = Color.LimeGreen;
                 btn_End.Hide();
                 btn_Start.Show();
                 btn_Start.Text = "呼 叫(&Z)";
@@ -798,7 +795,7 @@ namespace EvreRex
                 {
                     case HangUp_Type.Re_dui_fang:
                         threadTimer.Change(-1, 2000);
-                        pict_State.Image = EvreRex.Properties.Resources.gua_duan;
+                        pict_State.Image = Properties.Resources.gua_duan;
                         btn_Start.Enabled = false;
                         btn_End.Enabled = false;
                         timer_Call.Stop();
@@ -809,12 +806,12 @@ namespace EvreRex
                         if (CallPlayer != null)
                             CallPlayer.Stop();
                         lbe_State.Text = "对方已挂断";
-                        btn_End.Text = string.Format("挂 断({0})", senmo - second);
+                        btn_End.Text = string.Format("挂 断({0})", hangUpCount - second);
                         second++;
                         break;
                     case HangUp_Type.Re_loac_fang:
                         threadTimer.Change(-1, 2000);
-                        pict_State.Image = EvreRex.Properties.Resources.gua_duan;
+                        pict_State.Image = Properties.Resources.gua_duan;
                         btn_Start.Enabled = false;
                         btn_End.Enabled = false;
                         timer_Call.Stop();
@@ -825,12 +822,12 @@ namespace EvreRex
                         if (CallPlayer != null)
                             CallPlayer.Stop();
                         lbe_State.Text = "正在挂断中";
-                        btn_End.Text = string.Format("挂 断({0})", senmo - second);
+                        btn_End.Text = string.Format("挂 断({0})", hangUpCount - second);
                         second++;
                         break;
                     case HangUp_Type.Re_hujiao_timeout:
                         threadTimer.Change(-1, 2000);
-                        pict_State.Image = EvreRex.Properties.Resources.gua_duan;
+                        pict_State.Image = Properties.Resources.gua_duan;
                         btn_Start.Enabled = false;
                         btn_End.Enabled = false;
                         timer_Call.Stop();
@@ -841,13 +838,13 @@ namespace EvreRex
                         if (CallPlayer != null)
                             CallPlayer.Stop();
                         lbe_State.Text = "无人接听,正在挂断";
-                        btn_End.Text = string.Format("挂 断({0})", senmo - second);
+                        btn_End.Text = string.Format("挂 断({0})", hangUpCount - second);
                         second++;
                         oldtime = DateTime.MinValue;
                         break;
                     case HangUp_Type.Re_beijiao_timeout:
                         threadTimer.Change(-1, 2000);
-                        pict_State.Image = EvreRex.Properties.Resources.gua_duan;
+                        pict_State.Image = Properties.Resources.gua_duan;
                         btn_Start.Enabled = false;
                         btn_End.Enabled = false;
                         timer_Call.Stop();
@@ -858,22 +855,19 @@ namespace EvreRex
                         if (CallPlayer != null)
                             CallPlayer.Stop();
                         lbe_State.Text = "呼叫超时,正在挂断";
-                        btn_End.Text = string.Format("挂 断({0})", senmo - second);
+                        btn_End.Text = string.Format("挂 断({0})", hangUpCount - second);
                         second++;
                         oldtime = DateTime.MinValue;
                         break;
                     case HangUp_Type.Re_lianjie:
                         newtime = DateTime.Now;
-                        TimeSpan ts;
-                        TimeSpan t1 = new TimeSpan(newtime.Ticks);
-                        t1 = t1.Subtract(new TimeSpan(oldtime.Ticks));
-                        ts = t1.Duration();
+                        TimeSpan ts = (newtime - oldtime).Duration();
                         if (ts.Seconds > 10)
                             HangUp_re = HangUp_Type.Re_lianjie_timeout;
                         break;
                     case HangUp_Type.Re_lianjie_timeout:
                         threadTimer.Change(-1, 2000);
-                        pict_State.Image = EvreRex.Properties.Resources.gua_duan;
+                        pict_State.Image = Properties.Resources.gua_duan;
                         btn_Start.Enabled = false;
                         btn_End.Enabled = false;
                         timer_Call.Stop();
@@ -884,14 +878,14 @@ namespace EvreRex
                         if (CallPlayer != null)
                             CallPlayer.Stop();
                         lbe_State.Text = "找不到设备或对方正忙";
-                        btn_End.Text = string.Format("挂 断({0})", senmo - second);
+                        btn_End.Text = string.Format("挂 断({0})", hangUpCount - second);
                         second++;
                         state = State.HangUp_State;
                         oldtime = DateTime.MinValue;
                         break;
                     case HangUp_Type.Re_busy:
                         threadTimer.Change(-1, 2000);
-                        pict_State.Image = EvreRex.Properties.Resources.gua_duan;
+                        pict_State.Image = Properties.Resources.gua_duan;
                         btn_Start.Enabled = false;
                         btn_End.Enabled = false;
                         timer_Call.Stop();
@@ -902,7 +896,7 @@ namespace EvreRex
                         if (CallPlayer != null)
                             CallPlayer.Stop();
                         lbe_State.Text = "对方正在通话中,请稍后再拨";
-                        btn_End.Text = string.Format("挂 断({0})", senmo - second);
+                        btn_End.Text = string.Format("挂 断({0})", hangUpCount - second);
                         second++;
                         state = State.HangUp_State;
                         oldtime = DateTime.MinValue;
@@ -915,7 +909,7 @@ namespace EvreRex
         {
             if (e.Button == MouseButtons.Left)
             {
-                menu.Show(System.Windows.Forms.Control.MousePosition);  //这样来指定menu的Locaton：鼠标的当前位置
+                menu.Show(Control.MousePosition);  //这样来指定menu的Locaton：鼠标的当前位置
             }
         }
 

@@ -10,6 +10,6 @@ namespace EvreRex
         // 房间地址和端口
         public IPEndPoint IPendPoint { get; set; }
         // 本机名称
-        public string LoacName { get; set; }
+        public string LocalName { get; set; }
     }
 }

@@ -44,7 +44,7 @@ namespace EvreRex
             StringBuilder value = new StringBuilder(255);
             Win.GetPrivateProfileString("本机", "名称", "", value, 255, IniFile);
             room = rooms[list_Room.SelectedIndex];
-            room.LoacName = value.ToString();
+            room.LocalName = value.ToString();
             this.DialogResult = DialogResult.OK;
         }
     }
