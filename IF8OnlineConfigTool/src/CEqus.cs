@@ -20,11 +20,11 @@ namespace IF8OnlineConfigTool
         public static int m_nMaxReplyTimeSpn;
         public static int ReplyTimeSpn = 0;
         public static Thread m_pThread;
-        public static bool m_bTreadContonl = false;
-        public static bool m_bTreadContonlPause = false;
-        public static bool m_bTreadContonlPauseIF6 = false;
+        public static bool m_bThreadControl = false;
+        public static bool m_bThreadControlPause = false;
+        public static bool m_bThreadControlPauseIF6 = false;
         public static Thread m_pTaskThread = null;
-        public static bool m_bTaskTreadContonl = false;
+        public static bool m_bTaskThreadControl = false;
         public static CTASKLIST m_TaskList;
         public static string m_strTaskInfo;
         public static bool m_bBaoFang;
@@ -55,7 +55,7 @@ namespace IF8OnlineConfigTool
             {
                 // The worker checks this flag before each step and inside every wait loop.
                 // Clearing it from outside stops the batch after the step that is running.
-                m_bTaskTreadContonl = true;
+                m_bTaskThreadControl = true;
                 m_pTaskThread.Start();
             }
         }
@@ -73,155 +73,154 @@ namespace IF8OnlineConfigTool
             EnableButtons(false);
             DateTime now;
             TimeSpan span;
-            int num = 0;
-            int num2 = 0;
+            int nCurEqu = 0;
+            int nTaskKinds = 0;
             string strInfo = "";
             // Indent for the per-device lines in the task log.
             string str2 = "   ";
             // This prefix is 7 characters long. The end-of-task check compares against that length
             // to tell whether any device name was appended.
             string str3 = "配置失败设备;";
-            // num3 is the progress bar maximum: one unit per step per device. For example, 3 IF8
-            // devices with welcome text and room names add 2 × 3 = 6. num2 counts the enabled step
-            // kinds and is only reported in the log.
-            int num3 = 0;
-            int count = m_SelectedIF8EqusList.Count;
-            if (count > 0)
+            // nTaskTotal is the progress bar maximum: one unit per step per device. For example, 3
+            // IF8 devices with welcome text and room names add 2 × 3 = 6. nTaskKinds counts the
+            // enabled step kinds and is only reported in the log.
+            int nTaskTotal = 0;
+            int nIF8Count = m_SelectedIF8EqusList.Count;
+            if (nIF8Count > 0)
             {
                 if (m_TaskList.bIF8DLWelcom)
                 {
-                    num2++;
-                    num3 += count;
+                    nTaskKinds++;
+                    nTaskTotal += nIF8Count;
                 }
                 if (m_TaskList.bIF8DLPoPosal)
                 {
-                    num2++;
-                    num3 += count;
+                    nTaskKinds++;
+                    nTaskTotal += nIF8Count;
                 }
                 if (m_TaskList.bIF8DLFreeShangPin)
                 {
-                    num2++;
-                    num3 += count;
+                    nTaskKinds++;
+                    nTaskTotal += nIF8Count;
                 }
                 if (m_TaskList.bIF8DLJiShiType)
                 {
-                    num2++;
-                    num3 += count;
+                    nTaskKinds++;
+                    nTaskTotal += nIF8Count;
                 }
                 if (m_TaskList.bIF8DLJiShiLevel)
                 {
-                    num2++;
-                    num3 += count;
+                    nTaskKinds++;
+                    nTaskTotal += nIF8Count;
                 }
                 if (m_TaskList.bIF8DLService)
                 {
-                    num2++;
-                    num3 += count;
+                    nTaskKinds++;
+                    nTaskTotal += nIF8Count;
                 }
                 if (m_TaskList.bIF8DLMoShiMain)
                 {
-                    num2++;
-                    num3 += count;
+                    nTaskKinds++;
+                    nTaskTotal += nIF8Count;
                 }
                 if (m_TaskList.bIF8DLShangPinMain)
                 {
-                    num2++;
-                    num3 += count;
+                    nTaskKinds++;
+                    nTaskTotal += nIF8Count;
                 }
                 if (m_TaskList.bIF8DLRoomName)
                 {
-                    num2++;
-                    num3 += count;
+                    nTaskKinds++;
+                    nTaskTotal += nIF8Count;
                 }
                 if (m_TaskList.bIF8DLMoShiSub)
                 {
-                    num2++;
-                    num3 += count;
+                    nTaskKinds++;
+                    nTaskTotal += nIF8Count;
                 }
                 if (m_TaskList.bIF8DLShangPinSub)
                 {
-                    num2++;
-                    num3 += count;
+                    nTaskKinds++;
+                    nTaskTotal += nIF8Count;
                 }
                 if (m_TaskList.autobIF8DLParam)
                 {
-                    num2++;
-                    num3 += count;
+                    nTaskKinds++;
+                    nTaskTotal += nIF8Count;
                 }
                 if (m_TaskList.bIF8DLParam)
                 {
-                    num2++;
-                    num3 += count;
+                    nTaskKinds++;
+                    nTaskTotal += nIF8Count;
                 }
             }
-            int num5 = m_SelectedIF6EqusList.Count;
-            if (num5 > 0)
+            int nIF6Count = m_SelectedIF6EqusList.Count;
+            if (nIF6Count > 0)
             {
                 if (m_TaskList.bIF6DLParam)
                 {
-                    num2++;
-                    num3 += num5;
+                    nTaskKinds++;
+                    nTaskTotal += nIF6Count;
                 }
                 if (m_TaskList.bIF6DLLogo)
                 {
-                    num2++;
-                    num3 += num5;
+                    nTaskKinds++;
+                    nTaskTotal += nIF6Count;
                 }
                 if (m_TaskList.bIF6DLMoShi)
                 {
-                    num2++;
-                    num3 += num5;
+                    nTaskKinds++;
+                    nTaskTotal += nIF6Count;
                 }
                 if (m_TaskList.bIF6DLService)
                 {
-                    num2++;
-                    num3 += num5;
+                    nTaskKinds++;
+                    nTaskTotal += nIF6Count;
                 }
                 if (m_TaskList.bIF6DLJiShiType)
                 {
-                    num2++;
-                    num3 += num5;
+                    nTaskKinds++;
+                    nTaskTotal += nIF6Count;
                 }
                 if (m_TaskList.bIF6DLShangPin)
                 {
-                    num2++;
-                    num3 += num5;
+                    nTaskKinds++;
+                    nTaskTotal += nIF6Count;
                 }
             }
-            // Type 1 sets the progress range to num3. Type 2 advances it by one, and type 3 marks
-            // the end. The handler behind PGMsgEvent decides how these are drawn.
-            SetPGPos(1, num3);
-            strInfo = $"============ 开始任务 ============   下载设备总数 {count + num5} 任务总量 {num3}";
+            // Type 1 sets the progress range to nTaskTotal. Type 2 advances it by one, and type 3
+            // marks the end. The handler behind PGMsgEvent decides how these are drawn.
+            SetPGPos(1, nTaskTotal);
+            strInfo = $"============ 开始任务 ============   下载设备总数 {nIF8Count + nIF6Count} 任务总量 {nTaskTotal}";
             AddTaskInfo(strInfo);
             foreach (CEqu tempPoEqu in m_SelectedIF8EqusList)
             {
                 now = DateTime.Now;
                 do
                 {
-                    if (!m_bTaskTreadContonl)
+                    if (!m_bTaskThreadControl)
                     {
                         break;
                     }
                     Thread.Sleep(50);
-                    DateTime time2 = DateTime.Now;
-                    span = (TimeSpan)(time2 - now);
+                    span = DateTime.Now - now;
                 }
                 while (span.TotalSeconds < 1.0);
-                // num is shared by the IF8 and IF6 loops, so the IF6 "current device" count keeps
+                // nCurEqu is shared by the IF8 and IF6 loops, so the IF6 "current device" count keeps
                 // going from where the IF8 count stopped.
-                strInfo = $"{str2}------- {tempPoEqu.m_strEquName} 开始配置 -------      当前设备 {++num}/{m_SelectedIF8EqusList.Count} 任务数量 {num2}";
+                strInfo = $"{str2}------- {tempPoEqu.m_strEquName} 开始配置 -------      当前设备 {++nCurEqu}/{m_SelectedIF8EqusList.Count} 任务数量 {nTaskKinds}";
                 AddTaskInfo(strInfo);
                 // The automatic and the manual parameter steps send the same packet. If both flags
                 // are set, the device gets it twice.
                 if (m_TaskList.autobIF8DLParam)
                 {
-                    if (!m_bTaskTreadContonl)
+                    if (!m_bTaskThreadControl)
                     {
                         break;
                     }
                     ToIF8DLParam(m_bBaoFang, m_strRoomNumber, tempPoEqu);
                     // The timeout is m_nMaxReplyTimeSpn seconds converted to milliseconds. With 5
-                    // it waits 5000 ms. The IF8 steps below write the same factor as 0x3e8.
+                    // it waits 5000 ms.
                     if (CEqu.m_hIF8DLParamEvent.WaitOne(m_nMaxReplyTimeSpn * 1000, false))
                     {
                         strInfo = $"{str2}设备 {tempPoEqu.m_nEquNo} 配置设备参数完成";
@@ -246,7 +245,7 @@ namespace IF8OnlineConfigTool
                 }
                 if (m_TaskList.bIF8DLParam)
                 {
-                    if (!m_bTaskTreadContonl)
+                    if (!m_bTaskThreadControl)
                     {
                         break;
                     }
@@ -273,14 +272,14 @@ namespace IF8OnlineConfigTool
                 }
                 if (m_TaskList.bIF8DLWelcom)
                 {
-                    if (!m_bTaskTreadContonl)
+                    if (!m_bTaskThreadControl)
                     {
                         break;
                     }
                     ToIF8DlWelcom(tempPoEqu);
                     // m_hIF8DLWelcomEvent is Reset inside ToIF8DlWelcom before the send, so a
                     // reply left over from an earlier step cannot satisfy this wait.
-                    if (CEqu.m_hIF8DLWelcomEvent.WaitOne(m_nMaxReplyTimeSpn * 0x3e8, false))
+                    if (CEqu.m_hIF8DLWelcomEvent.WaitOne(m_nMaxReplyTimeSpn * 1000, false))
                     {
                         strInfo = $"{str2}设备 {tempPoEqu.m_nEquNo} 配置欢迎词完成";
                         AddTaskInfo(strInfo);
@@ -302,14 +301,14 @@ namespace IF8OnlineConfigTool
                 }
                 if (m_TaskList.bIF8DLPoPosal)
                 {
-                    if (!m_bTaskTreadContonl)
+                    if (!m_bTaskThreadControl)
                     {
                         break;
                     }
                     ToIF8DlPoposal(tempPoEqu);
                     // m_hIF8DLPoPosalEvent is Reset inside ToIF8DlPoposal before the send, as the
                     // welcome step does.
-                    if (CEqu.m_hIF8DLPoPosalEvent.WaitOne(m_nMaxReplyTimeSpn * 0x3e8, false))
+                    if (CEqu.m_hIF8DLPoPosalEvent.WaitOne(m_nMaxReplyTimeSpn * 1000, false))
                     {
                         strInfo = $"{str2}设备 {tempPoEqu.m_nEquNo} 配置推荐项目完成";
                         AddTaskInfo(strInfo);
@@ -334,12 +333,12 @@ namespace IF8OnlineConfigTool
                 // the end flag just loops again for the next page.
                 if (m_TaskList.bIF8DLMoShiMain)
                 {
-                    if (m_bTaskTreadContonl)
+                    if (m_bTaskThreadControl)
                     {
                         // The clear call also rewinds the device's page index to 1 and clears its
                         // end flag, so the paging loop below always starts from the first entry.
                         ToNewIF8DlCleanMoshiMain(tempPoEqu);
-                        if (CEqu.m_hIF8DLMoShiMainEvent.WaitOne(m_nMaxReplyTimeSpn * 0x3e8, false))
+                        if (CEqu.m_hIF8DLMoShiMainEvent.WaitOne(m_nMaxReplyTimeSpn * 1000, false))
                         {
                             strInfo = $"{str2}设备 {tempPoEqu.m_nEquNo} 清空模式主项完成";
                             AddTaskInfo(strInfo);
@@ -347,7 +346,7 @@ namespace IF8OnlineConfigTool
                             // batch was cancelled.
                             for (int i = 0; i < 1; i++)
                             {
-                                if (!m_bTaskTreadContonl)
+                                if (!m_bTaskThreadControl)
                                 {
                                     break;
                                 }
@@ -368,10 +367,10 @@ namespace IF8OnlineConfigTool
                     }
                     // This loop ends on the end flag, on a cancel, or on a timeout, which logs a
                     // failure and leaves the step.
-                    while (m_bTaskTreadContonl)
+                    while (m_bTaskThreadControl)
                     {
                         ToNewIF8DlOnePageMoshiMain(tempPoEqu);
-                        if (CEqu.m_hIF8DLMoShiMainEvent.WaitOne(m_nMaxReplyTimeSpn * 0x3e8, false))
+                        if (CEqu.m_hIF8DLMoShiMainEvent.WaitOne(m_nMaxReplyTimeSpn * 1000, false))
                         {
                             if (tempPoEqu.m_bConfigEndIF8MoShiMain)
                             {
@@ -385,9 +384,9 @@ namespace IF8OnlineConfigTool
                             // pages of 10 the index is 21 and the log shows 20.
                             strInfo = $"{str2}设备 {tempPoEqu.m_nEquNo} 配置模式主项完成共 {tempPoEqu.m_nLastIF8ConfigMoShiMainIndex - 1} 项";
                             AddTaskInfo(strInfo);
-                            for (int j = 0; j < 1; j++)
+                            for (int i = 0; i < 1; i++)
                             {
-                                if (!m_bTaskTreadContonl)
+                                if (!m_bTaskThreadControl)
                                 {
                                     break;
                                 }
@@ -410,16 +409,16 @@ namespace IF8OnlineConfigTool
                     // The end flag is cleared before the clear command runs. If the clear step is
                     // skipped by a cancel, the paging loop still does not see a stale "done".
                     tempPoEqu.m_bConfigEndIF8MoShiSub = false;
-                    if (m_bTaskTreadContonl)
+                    if (m_bTaskThreadControl)
                     {
                         ToNewIF8DlCleanMoshiSub(tempPoEqu);
-                        if (CEqu.m_hIF8DLMoShiSubEvent.WaitOne(m_nMaxReplyTimeSpn * 0x3e8, false))
+                        if (CEqu.m_hIF8DLMoShiSubEvent.WaitOne(m_nMaxReplyTimeSpn * 1000, false))
                         {
                             strInfo = $"{str2}设备 {tempPoEqu.m_nEquNo} 清空模式子项完成";
                             AddTaskInfo(strInfo);
-                            for (int k = 0; k < 1; k++)
+                            for (int i = 0; i < 1; i++)
                             {
-                                if (!m_bTaskTreadContonl)
+                                if (!m_bTaskThreadControl)
                                 {
                                     break;
                                 }
@@ -438,10 +437,10 @@ namespace IF8OnlineConfigTool
                             continue;
                         }
                     }
-                    while (m_bTaskTreadContonl)
+                    while (m_bTaskThreadControl)
                     {
                         ToNewIF8DlOnePageMoshiSub(tempPoEqu);
-                        if (CEqu.m_hIF8DLMoShiSubEvent.WaitOne(m_nMaxReplyTimeSpn * 0x3e8, false))
+                        if (CEqu.m_hIF8DLMoShiSubEvent.WaitOne(m_nMaxReplyTimeSpn * 1000, false))
                         {
                             if (tempPoEqu.m_bConfigEndIF8MoShiSub)
                             {
@@ -454,9 +453,9 @@ namespace IF8OnlineConfigTool
                             // last sub item number written into that page.
                             strInfo = $"{str2}设备 {tempPoEqu.m_nEquNo} 配置模式子项完成主项 {tempPoEqu.m_nCurIF8ConfigMoShiSubMainIndex} 共 {tempPoEqu.m_nCurIF8ConfigMoShiSubIndex} 项";
                             AddTaskInfo(strInfo);
-                            for (int m = 0; m < 1; m++)
+                            for (int i = 0; i < 1; i++)
                             {
-                                if (!m_bTaskTreadContonl)
+                                if (!m_bTaskThreadControl)
                                 {
                                     break;
                                 }
@@ -476,16 +475,16 @@ namespace IF8OnlineConfigTool
                 }
                 if (m_TaskList.bIF8DLShangPinMain)
                 {
-                    if (m_bTaskTreadContonl)
+                    if (m_bTaskThreadControl)
                     {
                         ToNewIF8DlCleanShangpinMain(tempPoEqu);
-                        if (CEqu.m_hIF8DLShangPinMainEvent.WaitOne(m_nMaxReplyTimeSpn * 0x3e8, false))
+                        if (CEqu.m_hIF8DLShangPinMainEvent.WaitOne(m_nMaxReplyTimeSpn * 1000, false))
                         {
                             strInfo = $"{str2}设备 {tempPoEqu.m_nEquNo} 清空商品主项完成";
                             AddTaskInfo(strInfo);
-                            for (int n = 0; n < 1; n++)
+                            for (int i = 0; i < 1; i++)
                             {
-                                if (!m_bTaskTreadContonl)
+                                if (!m_bTaskThreadControl)
                                 {
                                     break;
                                 }
@@ -504,10 +503,10 @@ namespace IF8OnlineConfigTool
                             continue;
                         }
                     }
-                    while (m_bTaskTreadContonl)
+                    while (m_bTaskThreadControl)
                     {
                         ToNewIF8DlOnePageShangpinMain(tempPoEqu);
-                        if (CEqu.m_hIF8DLShangPinMainEvent.WaitOne(m_nMaxReplyTimeSpn * 0x3e8, false))
+                        if (CEqu.m_hIF8DLShangPinMainEvent.WaitOne(m_nMaxReplyTimeSpn * 1000, false))
                         {
                             if (tempPoEqu.m_bConfigEndIF8ShangPinMain)
                             {
@@ -518,9 +517,9 @@ namespace IF8OnlineConfigTool
                             }
                             strInfo = $"{str2}设备 {tempPoEqu.m_nEquNo} 配置商品主项完成共 {tempPoEqu.m_nLastIF8ConfigShangPinMainIndex - 1} 项";
                             AddTaskInfo(strInfo);
-                            for (int num8 = 0; num8 < 1; num8++)
+                            for (int i = 0; i < 1; i++)
                             {
-                                if (!m_bTaskTreadContonl)
+                                if (!m_bTaskThreadControl)
                                 {
                                     break;
                                 }
@@ -544,16 +543,16 @@ namespace IF8OnlineConfigTool
                     // increments m_nLastIF8ConfigIndex on every page.
                     tempPoEqu.m_nLastIF8ConfigIndex = 1;
                     tempPoEqu.m_bConfigEndIF8 = false;
-                    if (m_bTaskTreadContonl)
+                    if (m_bTaskThreadControl)
                     {
                         ToNewIF8DlCleanShangPinSub(tempPoEqu);
-                        if (CEqu.m_hIF8DLShangPinSubEvent.WaitOne(m_nMaxReplyTimeSpn * 0x3e8, false))
+                        if (CEqu.m_hIF8DLShangPinSubEvent.WaitOne(m_nMaxReplyTimeSpn * 1000, false))
                         {
                             strInfo = $"{str2}设备 {tempPoEqu.m_nEquNo} 清空商品子项完成";
                             AddTaskInfo(strInfo);
-                            for (int num9 = 0; num9 < 1; num9++)
+                            for (int i = 0; i < 1; i++)
                             {
-                                if (!m_bTaskTreadContonl)
+                                if (!m_bTaskThreadControl)
                                 {
                                     break;
                                 }
@@ -572,10 +571,10 @@ namespace IF8OnlineConfigTool
                             continue;
                         }
                     }
-                    while (m_bTaskTreadContonl)
+                    while (m_bTaskThreadControl)
                     {
                         ToNewIF8DlOnePageShangPinSub(tempPoEqu);
-                        if (CEqu.m_hIF8DLShangPinSubEvent.WaitOne(m_nMaxReplyTimeSpn * 0x3e8, false))
+                        if (CEqu.m_hIF8DLShangPinSubEvent.WaitOne(m_nMaxReplyTimeSpn * 1000, false))
                         {
                             if (tempPoEqu.m_bConfigEndIF8ShangPinSub)
                             {
@@ -586,9 +585,9 @@ namespace IF8OnlineConfigTool
                             }
                             strInfo = $"{str2}设备 {tempPoEqu.m_nEquNo} 配置商品子项完成主项 {tempPoEqu.m_nCurIF8ConfigShangPinSubMainIndex} 共 {tempPoEqu.m_nCurIF8ConfigShangPinSubIndex} 项";
                             AddTaskInfo(strInfo);
-                            for (int num10 = 0; num10 < 1; num10++)
+                            for (int i = 0; i < 1; i++)
                             {
-                                if (!m_bTaskTreadContonl)
+                                if (!m_bTaskThreadControl)
                                 {
                                     break;
                                 }
@@ -610,12 +609,12 @@ namespace IF8OnlineConfigTool
                 // phase.
                 if (m_TaskList.bIF8DLService)
                 {
-                    if (!m_bTaskTreadContonl)
+                    if (!m_bTaskThreadControl)
                     {
                         break;
                     }
                     ToIF8DlService(tempPoEqu);
-                    if (CEqu.m_hIF8DLServiceEvent.WaitOne(m_nMaxReplyTimeSpn * 0x3e8, false))
+                    if (CEqu.m_hIF8DLServiceEvent.WaitOne(m_nMaxReplyTimeSpn * 1000, false))
                     {
                         strInfo = $"{str2}设备 {tempPoEqu.m_nEquNo} 配置快捷服务完成";
                         AddTaskInfo(strInfo);
@@ -640,16 +639,16 @@ namespace IF8OnlineConfigTool
                 // before sending.
                 if (m_TaskList.bIF8DLFreeShangPin)
                 {
-                    if (m_bTaskTreadContonl)
+                    if (m_bTaskThreadControl)
                     {
                         ToNewIF8DlClearFreeShangPin(tempPoEqu);
-                        if (CEqu.m_hIF8DLFreeShangPinEvent.WaitOne(m_nMaxReplyTimeSpn * 0x3e8, false))
+                        if (CEqu.m_hIF8DLFreeShangPinEvent.WaitOne(m_nMaxReplyTimeSpn * 1000, false))
                         {
                             strInfo = $"{str2}设备 {tempPoEqu.m_nEquNo} 清空免费商品完成";
                             AddTaskInfo(strInfo);
-                            for (int num11 = 0; num11 < 1; num11++)
+                            for (int i = 0; i < 1; i++)
                             {
-                                if (!m_bTaskTreadContonl)
+                                if (!m_bTaskThreadControl)
                                 {
                                     break;
                                 }
@@ -668,10 +667,10 @@ namespace IF8OnlineConfigTool
                             continue;
                         }
                     }
-                    while (m_bTaskTreadContonl)
+                    while (m_bTaskThreadControl)
                     {
                         ToNewIF8DlOnePageFreeShangPin(tempPoEqu);
-                        if (CEqu.m_hIF8DLFreeShangPinEvent.WaitOne(m_nMaxReplyTimeSpn * 0x3e8, false))
+                        if (CEqu.m_hIF8DLFreeShangPinEvent.WaitOne(m_nMaxReplyTimeSpn * 1000, false))
                         {
                             if (tempPoEqu.m_bConfigEndIF8FreeShangPin)
                             {
@@ -682,9 +681,9 @@ namespace IF8OnlineConfigTool
                             }
                             strInfo = $"{str2}设备 {tempPoEqu.m_nEquNo} 配置免费商品完成共 {tempPoEqu.m_nLastIF8ConfigFreeShangPinIndex - 1} 项";
                             AddTaskInfo(strInfo);
-                            for (int num12 = 0; num12 < 1; num12++)
+                            for (int i = 0; i < 1; i++)
                             {
-                                if (!m_bTaskTreadContonl)
+                                if (!m_bTaskThreadControl)
                                 {
                                     break;
                                 }
@@ -706,12 +705,12 @@ namespace IF8OnlineConfigTool
                 // the rest of this device.
                 if (m_TaskList.bIF8DLJiShiType)
                 {
-                    if (!m_bTaskTreadContonl)
+                    if (!m_bTaskThreadControl)
                     {
                         break;
                     }
                     ToIF8DlJishiType(tempPoEqu);
-                    if (CEqu.m_hIF8DLJiShiTypeEvent.WaitOne(m_nMaxReplyTimeSpn * 0x3e8, false))
+                    if (CEqu.m_hIF8DLJiShiTypeEvent.WaitOne(m_nMaxReplyTimeSpn * 1000, false))
                     {
                         strInfo = $"{str2}设备 {tempPoEqu.m_nEquNo} 配置技师类型完成";
                         AddTaskInfo(strInfo);
@@ -731,12 +730,12 @@ namespace IF8OnlineConfigTool
                 }
                 if (m_TaskList.bIF8DLJiShiLevel)
                 {
-                    if (!m_bTaskTreadContonl)
+                    if (!m_bTaskThreadControl)
                     {
                         break;
                     }
                     ToIF8DlJishiLevel(tempPoEqu);
-                    if (CEqu.m_hIF8DLJiShiLevelEvent.WaitOne(m_nMaxReplyTimeSpn * 0x3e8, false))
+                    if (CEqu.m_hIF8DLJiShiLevelEvent.WaitOne(m_nMaxReplyTimeSpn * 1000, false))
                     {
                         strInfo = $"{str2}设备 {tempPoEqu.m_nEquNo} 配置技师评价完成";
                         AddTaskInfo(strInfo);
@@ -767,10 +766,10 @@ namespace IF8OnlineConfigTool
                         // starting at 1 clears rooms 1 through 255 in pages of 32.
                         tempPoEqu.m_nLastIF8ConfigIndex = 1;
                         tempPoEqu.m_bConfigEndIF8 = false;
-                        while (m_bTaskTreadContonl)
+                        while (m_bTaskThreadControl)
                         {
                             ToDlCleanConfigRoomName(tempPoEqu);
-                            if (CEqu.m_hIF8DLRoomNameEvent.WaitOne(m_nMaxReplyTimeSpn * 0x3e8, false))
+                            if (CEqu.m_hIF8DLRoomNameEvent.WaitOne(m_nMaxReplyTimeSpn * 1000, false))
                             {
                                 if (tempPoEqu.m_bConfigEndIF8)
                                 {
@@ -780,9 +779,9 @@ namespace IF8OnlineConfigTool
                                 }
                                 strInfo = $"{str2}设备 {tempPoEqu.m_nEquNo} 清空房间名称完成 {tempPoEqu.m_nLastIF8ConfigIndex - 1} 项";
                                 AddTaskInfo(strInfo);
-                                for (int num13 = 0; num13 < 1; num13++)
+                                for (int i = 0; i < 1; i++)
                                 {
-                                    if (!m_bTaskTreadContonl)
+                                    if (!m_bTaskThreadControl)
                                     {
                                         break;
                                     }
@@ -804,10 +803,10 @@ namespace IF8OnlineConfigTool
                     // again.
                     tempPoEqu.m_nLastIF8ConfigIndex = 1;
                     tempPoEqu.m_bConfigEndIF8 = false;
-                    while (m_bTaskTreadContonl)
+                    while (m_bTaskThreadControl)
                     {
                         ToConfigRoomName(tempPoEqu);
-                        if (CEqu.m_hIF8DLRoomNameEvent.WaitOne(m_nMaxReplyTimeSpn * 0x3e8, false))
+                        if (CEqu.m_hIF8DLRoomNameEvent.WaitOne(m_nMaxReplyTimeSpn * 1000, false))
                         {
                             if (tempPoEqu.m_bConfigEndIF8)
                             {
@@ -820,9 +819,9 @@ namespace IF8OnlineConfigTool
                             // full page of 32.
                             strInfo = $"{str2}设备 {tempPoEqu.m_nEquNo} 配置房间名称完成 {tempPoEqu.m_nLastIF8ConfigIndex - 1} 项";
                             AddTaskInfo(strInfo);
-                            for (int num14 = 0; num14 < 1; num14++)
+                            for (int i = 0; i < 1; i++)
                             {
-                                if (!m_bTaskTreadContonl)
+                                if (!m_bTaskThreadControl)
                                 {
                                     break;
                                 }
@@ -854,16 +853,15 @@ namespace IF8OnlineConfigTool
                 now = DateTime.Now;
                 do
                 {
-                    if (!m_bTaskTreadContonl)
+                    if (!m_bTaskThreadControl)
                     {
                         break;
                     }
                     Thread.Sleep(50);
-                    DateTime time3 = DateTime.Now;
-                    span = (TimeSpan)(time3 - now);
+                    span = DateTime.Now - now;
                 }
                 while (span.TotalSeconds < 1.0);
-                strInfo = $"{str2}------- {tempIF6PoEqu.m_strEquName} 开始配置 -------      当前设备 {++num}/{num5} 任务数量 {num2}";
+                strInfo = $"{str2}------- {tempIF6PoEqu.m_strEquName} 开始配置 -------      当前设备 {++nCurEqu}/{nIF6Count} 任务数量 {nTaskKinds}";
                 AddTaskInfo(strInfo);
                 if (m_TaskList.bIF6DLLogo)
                 {
@@ -872,12 +870,11 @@ namespace IF8OnlineConfigTool
                     // The whole LOGO payload is built once per device and kept in the device, then
                     // sent in 16-byte pieces by ToConfigLogoIf6.
                     ReadInfoLogoIf6(tempIF6PoEqu);
-                    while (m_bTaskTreadContonl)
+                    while (m_bTaskThreadControl)
                     {
                         ToConfigLogoIf6(tempIF6PoEqu);
-                        // IF6 steps use a fixed 20-second timeout (0x4e20 ms) instead of
-                        // m_nMaxReplyTimeSpn.
-                        if (CEqu.m_hIF6DLLogoEvent.WaitOne(0x4e20, false))
+                        // IF6 steps use a fixed 20-second timeout instead of m_nMaxReplyTimeSpn.
+                        if (CEqu.m_hIF6DLLogoEvent.WaitOne(20000, false))
                         {
                             if (tempIF6PoEqu.m_bConfigEnd)
                             {
@@ -911,14 +908,14 @@ namespace IF8OnlineConfigTool
                 {
                     tempIF6PoEqu.m_nLastIF6ConfigIndex = 1;
                     tempIF6PoEqu.m_bConfigEnd = false;
-                    if (!m_bTaskTreadContonl)
+                    if (!m_bTaskThreadControl)
                     {
                         // A cancel during the IF6 parameter step stops the whole IF6 loop, not
                         // just this device.
                         break;
                     }
                     ToIF6DlParam(tempIF6PoEqu);
-                    if (CEqu.m_hIF6DLParamEvent.WaitOne(0x4e20, false))
+                    if (CEqu.m_hIF6DLParamEvent.WaitOne(20000, false))
                     {
                         strInfo = $"{str2}设备 {tempIF6PoEqu.m_nEquNo} 配置流程参数完成,请重启设备";
                         AddTaskInfo(strInfo);
@@ -941,13 +938,13 @@ namespace IF8OnlineConfigTool
                 {
                     tempIF6PoEqu.m_nLastIF6ConfigIndex = 1;
                     tempIF6PoEqu.m_bConfigEnd = false;
-                    while (m_bTaskTreadContonl)
+                    while (m_bTaskThreadControl)
                     {
                         // Each call sends one item, numbered from zero. An empty INI entry
                         // produces a closing "%%%" packet and sets m_bConfigEnd. The loop needs
                         // one more reply after that packet before it leaves.
                         ToConfigMoshiIf6(tempIF6PoEqu);
-                        if (CEqu.m_hIF6DLMoShiEvent.WaitOne(0x4e20, false))
+                        if (CEqu.m_hIF6DLMoShiEvent.WaitOne(20000, false))
                         {
                             if (tempIF6PoEqu.m_bConfigEnd)
                             {
@@ -960,9 +957,9 @@ namespace IF8OnlineConfigTool
                             // subtracting 1 gives that item's number.
                             strInfo = $"{str2}设备 {tempIF6PoEqu.m_nEquNo} 配置模式完成第 {tempIF6PoEqu.m_nLastIF6ConfigIndex - 1} 项";
                             AddTaskInfo(strInfo);
-                            for (int num17 = 0; num17 < 1; num17++)
+                            for (int i = 0; i < 1; i++)
                             {
-                                if (!m_bTaskTreadContonl)
+                                if (!m_bTaskThreadControl)
                                 {
                                     break;
                                 }
@@ -984,10 +981,10 @@ namespace IF8OnlineConfigTool
                 {
                     tempIF6PoEqu.m_nLastIF6ConfigIndex = 1;
                     tempIF6PoEqu.m_bConfigEnd = false;
-                    while (m_bTaskTreadContonl)
+                    while (m_bTaskThreadControl)
                     {
                         ToConfigServiceIf6(tempIF6PoEqu);
-                        if (CEqu.m_hIF6DLServiceEvent.WaitOne(0x4e20, false))
+                        if (CEqu.m_hIF6DLServiceEvent.WaitOne(20000, false))
                         {
                             if (tempIF6PoEqu.m_bConfigEnd)
                             {
@@ -1017,10 +1014,10 @@ namespace IF8OnlineConfigTool
                 {
                     tempIF6PoEqu.m_nLastIF6ConfigIndex = 1;
                     tempIF6PoEqu.m_bConfigEnd = false;
-                    while (m_bTaskTreadContonl)
+                    while (m_bTaskThreadControl)
                     {
                         ToConfigJiShiTypeIf6(tempIF6PoEqu);
-                        if (CEqu.m_hIF6DLJiShiTypeEvent.WaitOne(0x4e20, false))
+                        if (CEqu.m_hIF6DLJiShiTypeEvent.WaitOne(20000, false))
                         {
                             if (tempIF6PoEqu.m_bConfigEnd)
                             {
@@ -1031,9 +1028,9 @@ namespace IF8OnlineConfigTool
                             }
                             strInfo = $"{str2}设备 {tempIF6PoEqu.m_nEquNo} 配置技师类型完成第 {tempIF6PoEqu.m_nLastIF6ConfigIndex - 1} 项";
                             AddTaskInfo(strInfo);
-                            for (int num18 = 0; num18 < 1; num18++)
+                            for (int i = 0; i < 1; i++)
                             {
-                                if (!m_bTaskTreadContonl)
+                                if (!m_bTaskThreadControl)
                                 {
                                     break;
                                 }
@@ -1055,10 +1052,10 @@ namespace IF8OnlineConfigTool
                 {
                     tempIF6PoEqu.m_nLastIF6ConfigIndex = 1;
                     tempIF6PoEqu.m_bConfigEnd = false;
-                    while (m_bTaskTreadContonl)
+                    while (m_bTaskThreadControl)
                     {
-                        ToConfigShnangPinIf6(tempIF6PoEqu);
-                        if (CEqu.m_hIF6DLShangPinEvent.WaitOne(0x4e20, false))
+                        ToConfigShangPinIf6(tempIF6PoEqu);
+                        if (CEqu.m_hIF6DLShangPinEvent.WaitOne(20000, false))
                         {
                             if (tempIF6PoEqu.m_bConfigEnd)
                             {
@@ -1069,9 +1066,9 @@ namespace IF8OnlineConfigTool
                             }
                             strInfo = $"{str2}设备 {tempIF6PoEqu.m_nEquNo} 配置商品完成第 {tempIF6PoEqu.m_nLastIF6ConfigIndex - 1} 项";
                             AddTaskInfo(strInfo);
-                            for (int num19 = 0; num19 < 1; num19++)
+                            for (int i = 0; i < 1; i++)
                             {
-                                if (!m_bTaskTreadContonl)
+                                if (!m_bTaskThreadControl)
                                 {
                                     break;
                                 }
@@ -1094,13 +1091,12 @@ namespace IF8OnlineConfigTool
             now = DateTime.Now;
             do
             {
-                if (!m_bTaskTreadContonl)
+                if (!m_bTaskThreadControl)
                 {
                     break;
                 }
                 Thread.Sleep(50);
-                DateTime time4 = DateTime.Now;
-                span = (TimeSpan)(time4 - now);
+                span = DateTime.Now - now;
             }
             while (span.TotalSeconds < 1.0);
             AddTaskInfo("============ 任务结束 ============   ");
@@ -1115,8 +1111,8 @@ namespace IF8OnlineConfigTool
         }
 
         /// <summary>
-        /// Starts the background online checker. m_bTreadContonl keeps it running, and
-        /// m_bTreadContonlPause stops only the network time messages.
+        /// Starts the background online checker. m_bThreadControl keeps it running, and
+        /// m_bThreadControlPause stops only the network time messages.
         /// </summary>
         public static bool StartOnlineCheck()
         {
@@ -1127,8 +1123,8 @@ namespace IF8OnlineConfigTool
             {
                 return false;
             }
-            m_bTreadContonl = true;
-            m_bTreadContonlPause = false;
+            m_bThreadControl = true;
+            m_bThreadControlPause = false;
             m_pThread.Start();
             return true;
         }
@@ -1140,14 +1136,14 @@ namespace IF8OnlineConfigTool
         private static void WorkProc()
         {
             DateTime now = DateTime.Now;
-            DateTime time2 = DateTime.Now;
-            while (m_bTreadContonl)
+            DateTime startTime = DateTime.Now;
+            while (m_bThreadControl)
             {
-                time2 = DateTime.Now;
+                startTime = DateTime.Now;
                 TimeSpan span;
                 foreach (CEqu equ in m_EqusList)
                 {
-                    if (!m_bTreadContonl)
+                    if (!m_bThreadControl)
                     {
                         break;
                     }
@@ -1156,13 +1152,13 @@ namespace IF8OnlineConfigTool
                 CheckOverTimeEqu();
                 do
                 {
-                    if (!m_bTreadContonl)
+                    if (!m_bThreadControl)
                     {
                         break;
                     }
                     Thread.Sleep(100);
                     now = DateTime.Now;
-                    span = (TimeSpan)(now - time2);
+                    span = now - startTime;
                     // ReplyTimeSpn holds the seconds used by the current cycle. CheckOverTimeEqu
                     // adds it to the network timeout, so a long cycle does not mark network
                     // devices offline too early.
@@ -1170,7 +1166,7 @@ namespace IF8OnlineConfigTool
                 }
                 while (span.TotalSeconds < m_nMinCheckTimeSpn);
             }
-            // Cleared only after the loop sees m_bTreadContonl go false.
+            // Cleared only after the loop sees m_bThreadControl go false.
             m_pThread = null;
         }
 
@@ -1181,13 +1177,13 @@ namespace IF8OnlineConfigTool
         /// </summary>
         private static void ToCheckOnline(CEqu pEqu)
         {
-            if (1 == pEqu.m_nEquType)
+            if (CEqu.EQU_TYPE_IF6 == pEqu.m_nEquType)
             {
-                if (!m_bTreadContonlPauseIF6)
+                if (!m_bThreadControlPauseIF6)
                 {
                     // Setting the shared last-command field to 200 means an IF6 reply that follows
                     // this probe matches none of the config events in OnRevEquConfigMsg. Setting
-                    // m_bTreadContonlPauseIF6 stops these probes so they do not overwrite the
+                    // m_bThreadControlPauseIF6 stops these probes so they do not overwrite the
                     // field during an IF6 download.
                     CEqu.m_nLastIF6ConfigCommand = 200;
                     SDK.IF_SendOnlineCheckMessage_IF6(pEqu.m_nEquCOM, pEqu.m_nEquNo);
@@ -1196,17 +1192,17 @@ namespace IF8OnlineConfigTool
                     pEqu.m_LastIPMsgTime = DateTime.Now;
                 }
             }
-            else if (2 == pEqu.m_nEquType)
+            else if (CEqu.EQU_TYPE_IF8 == pEqu.m_nEquType)
             {
-                if (CEqus.m_bTreadContonl)
+                if (CEqus.m_bThreadControl)
                 {
                     try
                     {
-                        Ping socket1 = new Ping();
+                        Ping ping = new Ping();
                         // The ping result arrives later on a thread pool thread through
                         // ping_PingCompleted. A new Ping object is created for every probe.
-                        socket1.PingCompleted += new PingCompletedEventHandler(CEqus.ping_PingCompleted);
-                        socket1.SendAsync(pEqu.m_strEquIP, 500, null);
+                        ping.PingCompleted += new PingCompletedEventHandler(CEqus.ping_PingCompleted);
+                        ping.SendAsync(pEqu.m_strEquIP, 500, null);
                     }
                     catch (Exception exception)
                     {
@@ -1215,7 +1211,7 @@ namespace IF8OnlineConfigTool
                 }
                 // A short gap between the ping and the time message to the same device.
                 Thread.Sleep(10);
-                if (!m_bTreadContonlPause)
+                if (!m_bThreadControlPause)
                     SDK.IF_SendUpdateTimeMessage(pEqu.m_strEquIP, 8900u, pEqu.m_nEquNo);
             }
             // The check time stays unchanged while an earlier probe is still unanswered, so
@@ -1264,7 +1260,7 @@ namespace IF8OnlineConfigTool
         /// </summary>
         public static void OnRevEquMsg(int nEquID, int nEquType, string strIP, int nComPort)
         {
-            bool flag = false;
+            bool bOnline = false;
             foreach (CEqu equ in m_EqusList)
             {
                 if (((equ.m_nEquNo == nEquID) && (nEquType == equ.m_nEquType)) && (nComPort == equ.m_nEquCOM))
@@ -1272,11 +1268,11 @@ namespace IF8OnlineConfigTool
                     equ.m_LastRevMsgTime = DateTime.Now;
                     if (!equ.m_bOnlineState)
                     {
-                        flag = true;
+                        bOnline = true;
                         equ.m_bOnlineState = true;
                         // For serial devices, any reply also counts as reachability, because they
                         // are never pinged.
-                        if (equ.m_nEquType == 1) equ.m_bIPState = true;
+                        if (equ.m_nEquType == CEqu.EQU_TYPE_IF6) equ.m_bIPState = true;
                         // The loop stops at the first device that comes online. A second entry
                         // with the same keys only has its last receive time updated if it comes
                         // before that one in the list.
@@ -1284,7 +1280,7 @@ namespace IF8OnlineConfigTool
                     }
                 }
             }
-            if (flag)
+            if (bOnline)
             {
                 if (CheckTimeEvent != null) CheckTimeEvent();
             }
@@ -1296,7 +1292,7 @@ namespace IF8OnlineConfigTool
         /// </summary>
         private static void OnIPEquMsg(IPAddress Address, long Time)
         {
-            bool flag = false;
+            bool bOnline = false;
             foreach (CEqu equ in m_EqusList)
             {
                 if (equ.m_strEquIP == Address.ToString())
@@ -1304,14 +1300,14 @@ namespace IF8OnlineConfigTool
                     equ.m_LastIPMsgTime = DateTime.Now;
                     if (!equ.m_bIPState)
                     {
-                        flag = true;
+                        bOnline = true;
                         equ.m_bIPState = true;
                         equ.m_PingTime = Time;
                         break;
                     }
                 }
             }
-            if (flag)
+            if (bOnline)
             {
                 if (CheckTimeEvent != null) CheckTimeEvent();
             }
@@ -1322,21 +1318,21 @@ namespace IF8OnlineConfigTool
         /// </summary>
         public static void OnIPEquMsg(string strIP)
         {
-            bool flag = false;
+            bool bOnline = false;
             foreach (CEqu equ in m_EqusList)
             {
-                if ((equ.m_strEquIP == strIP) && (2 == equ.m_nEquType))
+                if ((equ.m_strEquIP == strIP) && (CEqu.EQU_TYPE_IF8 == equ.m_nEquType))
                 {
                     equ.m_LastIPMsgTime = DateTime.Now;
                     if (!equ.m_bIPState)
                     {
-                        flag = true;
+                        bOnline = true;
                         equ.m_bIPState = true;
                         break;
                     }
                 }
             }
-            if (flag)
+            if (bOnline)
             {
                 if (CheckTimeEvent != null) CheckTimeEvent();
             }
@@ -1353,7 +1349,7 @@ namespace IF8OnlineConfigTool
             DateTime now = DateTime.Now;
             TimeSpan span;
             TimeSpan span2;
-            bool flag = false;
+            bool bOffline = false;
             foreach (CEqu equ in m_EqusList)
             {
                 if (equ.m_bOnlineState)
@@ -1361,19 +1357,19 @@ namespace IF8OnlineConfigTool
                     // A check time later than the last reply means a probe is still unanswered.
                     if (equ.m_LastCheckTime > equ.m_LastRevMsgTime)
                     {
-                        span = (TimeSpan)(now - equ.m_LastCheckTime);
-                        if (1 == equ.m_nEquType)
+                        span = now - equ.m_LastCheckTime;
+                        if (CEqu.EQU_TYPE_IF6 == equ.m_nEquType)
                         {
                             if (span.TotalSeconds > m_nMaxReplyTimeSpn)
                             {
                                 equ.m_bOnlineState = false;
-                                flag = true;
+                                bOffline = true;
                             }
                         }
-                        else if ((2 == equ.m_nEquType) && ((span.TotalSeconds > (ReplyTimeSpn + m_nMaxReplyTimeSpn))))
+                        else if ((CEqu.EQU_TYPE_IF8 == equ.m_nEquType) && ((span.TotalSeconds > (ReplyTimeSpn + m_nMaxReplyTimeSpn))))
                         {
                             equ.m_bOnlineState = false;
-                            flag = true;
+                            bOffline = true;
                         }
                     }
                 }
@@ -1381,22 +1377,22 @@ namespace IF8OnlineConfigTool
                 // cleared elsewhere, if at all.
                 if (equ.m_bIPState && (equ.m_LastIPCheckTime > equ.m_LastIPMsgTime))
                 {
-                    span2 = (TimeSpan)(now - equ.m_LastIPCheckTime);
-                    if ((2 == equ.m_nEquType) && ((span2.TotalSeconds > (ReplyTimeSpn + m_nMaxReplyTimeSpn))))
+                    span2 = now - equ.m_LastIPCheckTime;
+                    if ((CEqu.EQU_TYPE_IF8 == equ.m_nEquType) && ((span2.TotalSeconds > (ReplyTimeSpn + m_nMaxReplyTimeSpn))))
                     {
                         equ.m_bIPState = false;
-                        flag = true;
+                        bOffline = true;
                     }
                 }
             }
-            if (flag)
+            if (bOffline)
             {
                 if (CheckTimeEvent != null) CheckTimeEvent();
             }
         }
 
         /// <summary>
-        /// Builds the CONFIGPARAM struct for command 130 from the INI file and sends it. Each
+        /// Builds the CONFIGPARAM struct for command 0x82 from the INI file and sends it. Each
         /// yes/no key maps to 1 or 0, and unknown text falls back to the same value as the key's
         /// default. Integer keys are cast to byte, so values above 255 wrap around, for example 300
         /// becomes 44.
@@ -1415,8 +1411,8 @@ namespace IF8OnlineConfigTool
             configparam.Revlast = new byte[7];
             m_strConfigFileName = m_strEquConfigFileName;
             // The device number comes from the INI file, with 0xff as its default.
-            int privateProfileInt = Get.GetPrivateProfileInt("配置参数", "设备号", 0xff, m_strConfigFileName);
-            configparam.EquID = (byte)privateProfileInt;
+            int nValue = Get.GetPrivateProfileInt("配置参数", "设备号", 0xff, m_strConfigFileName);
+            configparam.EquID = (byte)nValue;
             Get.GetPrivateProfileString("配置参数", "是否自动使用设备名称做房间号", "是", returnedString, 0xff, m_strConfigFileName);
             string str2 = returnedString.ToString();
             // The room number is either the device's own name or the number passed in by the
@@ -1455,10 +1451,10 @@ namespace IF8OnlineConfigTool
             {
                 configparam.KeRenCard = 1;
             }
-            privateProfileInt = Get.GetPrivateProfileInt("配置参数", "服务项目主类数量", 10, m_strConfigFileName);
-            configparam.ServiceMainCount = (byte)privateProfileInt;
-            privateProfileInt = Get.GetPrivateProfileInt("配置参数", "商品主类数量", 10, m_strConfigFileName);
-            configparam.ShangPinMainCount = (byte)privateProfileInt;
+            nValue = Get.GetPrivateProfileInt("配置参数", "服务项目主类数量", 10, m_strConfigFileName);
+            configparam.ServiceMainCount = (byte)nValue;
+            nValue = Get.GetPrivateProfileInt("配置参数", "商品主类数量", 10, m_strConfigFileName);
+            configparam.ShangPinMainCount = (byte)nValue;
             Get.GetPrivateProfileString("配置参数", "服务项目主类是否支持扩展项", "是", returnedString, 0xff, m_strConfigFileName);
             str2 = returnedString.ToString();
             if ("是" == str2)
@@ -1487,10 +1483,10 @@ namespace IF8OnlineConfigTool
             {
                 configparam.ShangPinSuportExpand = 1;
             }
-            privateProfileInt = Get.GetPrivateProfileInt("配置参数", "免费商品项目数量", 15, m_strConfigFileName);
-            configparam.FreeShangPinCount = (byte)privateProfileInt;
-            privateProfileInt = Get.GetPrivateProfileInt("配置参数", "技师类型数量", 15, m_strConfigFileName);
-            configparam.JiShiTypeCount = (byte)privateProfileInt;
+            nValue = Get.GetPrivateProfileInt("配置参数", "免费商品项目数量", 15, m_strConfigFileName);
+            configparam.FreeShangPinCount = (byte)nValue;
+            nValue = Get.GetPrivateProfileInt("配置参数", "技师类型数量", 15, m_strConfigFileName);
+            configparam.JiShiTypeCount = (byte)nValue;
             Get.GetPrivateProfileString("配置参数", "静音", "否", returnedString, 0xff, m_strConfigFileName);
             str2 = returnedString.ToString();
             if ("是" == str2)
@@ -1561,8 +1557,8 @@ namespace IF8OnlineConfigTool
             {
                 configparam.UIType = 0;
             }
-            privateProfileInt = Get.GetPrivateProfileInt("配置参数", "显示房态楼层", 10, m_strConfigFileName);
-            configparam.ShowFloor = (byte)privateProfileInt;
+            nValue = Get.GetPrivateProfileInt("配置参数", "显示房态楼层", 10, m_strConfigFileName);
+            configparam.ShowFloor = (byte)nValue;
             Get.GetPrivateProfileString("配置参数", "会员卡查询是否支持手机号及卡号输入", "是", returnedString, 0xff, m_strConfigFileName);
             str2 = returnedString.ToString();
             if ("否" == str2)
@@ -1623,14 +1619,14 @@ namespace IF8OnlineConfigTool
             for (int i = 0; i < 10; i++)
             {
                 string str3 = string.Format("服务项目主项{0}", i + 1);
-                privateProfileInt = Get.GetPrivateProfileInt("服务项目主项的子项个数", str3, 0, m_strConfigFileName);
-                configparam.ServiceSubCount[i] = (byte)privateProfileInt;
+                nValue = Get.GetPrivateProfileInt("服务项目主项的子项个数", str3, 0, m_strConfigFileName);
+                configparam.ServiceSubCount[i] = (byte)nValue;
             }
             for (int j = 0; j < 10; j++)
             {
                 string str4 = string.Format("商品主类{0}", j + 1);
-                privateProfileInt = Get.GetPrivateProfileInt("商品主类的子类个数", str4, 0, m_strConfigFileName);
-                configparam.ShangPinSubCount[j] = (byte)privateProfileInt;
+                nValue = Get.GetPrivateProfileInt("商品主类的子类个数", str4, 0, m_strConfigFileName);
+                configparam.ShangPinSubCount[j] = (byte)nValue;
             }
             // Menu1 packs eight menu switches, with bit 7 for checkout down to bit 0. Each switch
             // sets or clears one bit. Checkout and tips both on, everything else off, gives 0x80 |
@@ -2105,8 +2101,8 @@ namespace IF8OnlineConfigTool
             // so a reply cannot be lost between the reset and the wait.
             CEqu.m_hIF8DLParamEvent.Reset();
             Thread.Sleep(50);
-            int num3 = Marshal.SizeOf(configparam);
-            SDK.IF_SendConfigMessage(pEqu.m_strEquIP, (uint)pEqu.m_nEquPort, pEqu.m_nServerPort, pEqu.m_nEquNo, 130, ref configparam, num3);
+            int nSendLen = Marshal.SizeOf(configparam);
+            SDK.IF_SendConfigMessage(pEqu.m_strEquIP, (uint)pEqu.m_nEquPort, pEqu.m_nServerPort, pEqu.m_nEquNo, 0x82, ref configparam, nSendLen);
         }
 
         /// <summary>
@@ -2133,8 +2129,7 @@ namespace IF8OnlineConfigTool
         }
 
         /// <summary>
-        /// Sends the recommended-items text with command 140 (0x8c), the same way as the welcome
-        /// text.
+        /// Sends the recommended-items text with command 0x8c, the same way as the welcome text.
         /// </summary>
         private static void ToIF8DlPoposal(CEqu pEqu)
         {
@@ -2148,7 +2143,7 @@ namespace IF8OnlineConfigTool
             Thread.Sleep(50);
             GCHandle handle = GCHandle.Alloc(array, GCHandleType.Pinned);
             IntPtr ptr = Marshal.UnsafeAddrOfPinnedArrayElement(array, 0);
-            SDK.IF_SendConfigMessage(pEqu.m_strEquIP, (uint)pEqu.m_nEquPort, pEqu.m_nServerPort, pEqu.m_nEquNo, 140, ptr, IF8.Text_Length(s));
+            SDK.IF_SendConfigMessage(pEqu.m_strEquIP, (uint)pEqu.m_nEquPort, pEqu.m_nServerPort, pEqu.m_nEquNo, 0x8c, ptr, IF8.Text_Length(s));
             handle.Free();
         }
 
@@ -2202,9 +2197,9 @@ namespace IF8OnlineConfigTool
                 returnedString = new StringBuilder(0xff);
                 while (nIndex < 0x10)
                 {
-                    string section = $"免费酒水{pEqu.m_nLastIF8ConfigFreeShangPinIndex}编号";
-                    string keyName = $"免费酒水{pEqu.m_nLastIF8ConfigFreeShangPinIndex}名称";
-                    Get.GetPrivateProfileString("免费酒水", section, "", returnedString, 0xff, m_strConfigFileName);
+                    string codeKey = $"免费酒水{pEqu.m_nLastIF8ConfigFreeShangPinIndex}编号";
+                    string nameKey = $"免费酒水{pEqu.m_nLastIF8ConfigFreeShangPinIndex}名称";
+                    Get.GetPrivateProfileString("免费酒水", codeKey, "", returnedString, 0xff, m_strConfigFileName);
                     str = returnedString.ToString();
                     if (str != "")
                     {
@@ -2219,7 +2214,7 @@ namespace IF8OnlineConfigTool
                         str = str.PadLeft(4, '0');
                         IF8.UnicodeToMultiByte(array, startIndex, str, 4);
                         startIndex += 4;
-                        Get.GetPrivateProfileString("免费酒水", keyName, "", returnedString, 0xff, m_strConfigFileName);
+                        Get.GetPrivateProfileString("免费酒水", nameKey, "", returnedString, 0xff, m_strConfigFileName);
                         str = returnedString.ToString();
                         IF8.UnicodeToMultiByte(array, startIndex, str, 20);
                         startIndex += 20;
@@ -2271,12 +2266,12 @@ namespace IF8OnlineConfigTool
             string str;
             StringBuilder returnedString = new StringBuilder(0xff);
             m_strConfigFileName = m_strEquConfigFileName;
-            int num6 = 1;
-            while (num6 < 11)
+            int nCount = 1;
+            while (nCount < 11)
             {
-                string section = $"技师类型{nIndex}编号";
-                string keyName = $"技师类型{nIndex}名称";
-                Get.GetPrivateProfileString("技师类型", section, "", returnedString, 0xff, m_strConfigFileName);
+                string codeKey = $"技师类型{nIndex}编号";
+                string nameKey = $"技师类型{nIndex}名称";
+                Get.GetPrivateProfileString("技师类型", codeKey, "", returnedString, 0xff, m_strConfigFileName);
                 str = returnedString.ToString();
                 if (str != "")
                 {
@@ -2287,7 +2282,7 @@ namespace IF8OnlineConfigTool
                     str = str.PadLeft(4, '0');
                     IF8.UnicodeToMultiByte(array, startIndex, str, 4);
                     startIndex += 4;
-                    Get.GetPrivateProfileString("技师类型", keyName, "", returnedString, 0xff, m_strConfigFileName);
+                    Get.GetPrivateProfileString("技师类型", nameKey, "", returnedString, 0xff, m_strConfigFileName);
                     str = returnedString.ToString();
                     IF8.UnicodeToMultiByte(array, startIndex, str, 20);
                     startIndex += 20;
@@ -2295,7 +2290,7 @@ namespace IF8OnlineConfigTool
                 }
                 if (str.Length > 0)
                 {
-                    array[0] = (byte)num6;
+                    array[0] = (byte)nCount;
                 }
                 else
                 {
@@ -2303,7 +2298,7 @@ namespace IF8OnlineConfigTool
                     break;
                 }
                 nIndex++;
-                num6++;
+                nCount++;
             }
             CEqu.m_hIF8DLJiShiTypeEvent.Reset();
             Thread.Sleep(50);
@@ -2332,20 +2327,20 @@ namespace IF8OnlineConfigTool
             byte[] array = new byte[0x400];
             int nSendLen = 0x37;
             int startIndex = 0;
-            int num3 = 1;
+            int nLevel = 1;
             string str;
             StringBuilder returnedString = new StringBuilder(0xff);
             m_strConfigFileName = m_strEquConfigFileName;
             for (int i = 1; i < 6; i++)
             {
                 array[startIndex++] = (byte)(0x30 + i);
-                string keyName = $"{num3}级名称";
+                string keyName = $"{nLevel}级名称";
                 Get.GetPrivateProfileString("技师评级", keyName, "", returnedString, 0xff, m_strConfigFileName);
                 str = returnedString.ToString();
                 IF8.UnicodeToMultiByte(array, startIndex, str, 10);
                 startIndex += 10;
                 str.Trim();
-                num3++;
+                nLevel++;
             }
             CEqu.m_hIF8DLJiShiLevelEvent.Reset();
             Thread.Sleep(50);
@@ -2370,9 +2365,9 @@ namespace IF8OnlineConfigTool
             m_strConfigFileName = m_strEquConfigFileName;
             for (int i = 1; i < 11; i++)
             {
-                string section = $"服务快捷项目{i}编号";
-                string keyName = $"服务快捷项目{i}名称";
-                Get.GetPrivateProfileString("服务快捷项目", section, "", returnedString, 0xff, m_strConfigFileName);
+                string codeKey = $"服务快捷项目{i}编号";
+                string nameKey = $"服务快捷项目{i}名称";
+                Get.GetPrivateProfileString("服务快捷项目", codeKey, "", returnedString, 0xff, m_strConfigFileName);
                 str = returnedString.ToString();
                 if (str != "")
                 {
@@ -2383,7 +2378,7 @@ namespace IF8OnlineConfigTool
                     str = str.PadLeft(4, '0');
                     IF8.UnicodeToMultiByte(array, startIndex, str, 4);
                     startIndex += 4;
-                    Get.GetPrivateProfileString("服务快捷项目", keyName, "", returnedString, 0xff, m_strConfigFileName);
+                    Get.GetPrivateProfileString("服务快捷项目", nameKey, "", returnedString, 0xff, m_strConfigFileName);
                     str = returnedString.ToString();
                     IF8.UnicodeToMultiByte(array, startIndex, str, 20);
                     startIndex += 20;
@@ -2443,9 +2438,9 @@ namespace IF8OnlineConfigTool
                 returnedString = new StringBuilder(0xff);
                 while (nIndex < 11)
                 {
-                    string section = $"服务主项目{pEqu.m_nLastIF8ConfigMoShiMainIndex}编号";
-                    string keyName = $"服务主项目{pEqu.m_nLastIF8ConfigMoShiMainIndex}名称";
-                    Get.GetPrivateProfileString("服务主项目", section, "", returnedString, 0xff, m_strConfigFileName);
+                    string codeKey = $"服务主项目{pEqu.m_nLastIF8ConfigMoShiMainIndex}编号";
+                    string nameKey = $"服务主项目{pEqu.m_nLastIF8ConfigMoShiMainIndex}名称";
+                    Get.GetPrivateProfileString("服务主项目", codeKey, "", returnedString, 0xff, m_strConfigFileName);
                     str = returnedString.ToString();
                     if (str != "")
                     {
@@ -2456,7 +2451,7 @@ namespace IF8OnlineConfigTool
                         str = str.PadLeft(4, '0');
                         IF8.UnicodeToMultiByte(array, startIndex, str, 4);
                         startIndex += 4;
-                        Get.GetPrivateProfileString("服务主项目", keyName, "", returnedString, 0xff, m_strConfigFileName);
+                        Get.GetPrivateProfileString("服务主项目", nameKey, "", returnedString, 0xff, m_strConfigFileName);
                         str = returnedString.ToString();
                         IF8.UnicodeToMultiByte(array, startIndex, str, 20);
                         startIndex += 20;
@@ -2535,9 +2530,9 @@ namespace IF8OnlineConfigTool
                 returnedString = new StringBuilder(0xff);
                 while (nIndex < 11)
                 {
-                    string section = $"商品主类{pEqu.m_nLastIF8ConfigShangPinMainIndex}编号";
-                    string keyName = $"商品主类{pEqu.m_nLastIF8ConfigShangPinMainIndex}名称";
-                    Get.GetPrivateProfileString("商品主类", section, "", returnedString, 0xff, m_strConfigFileName);
+                    string codeKey = $"商品主类{pEqu.m_nLastIF8ConfigShangPinMainIndex}编号";
+                    string nameKey = $"商品主类{pEqu.m_nLastIF8ConfigShangPinMainIndex}名称";
+                    Get.GetPrivateProfileString("商品主类", codeKey, "", returnedString, 0xff, m_strConfigFileName);
                     str = returnedString.ToString();
                     if (str != "")
                     {
@@ -2548,7 +2543,7 @@ namespace IF8OnlineConfigTool
                         str = str.PadLeft(4, '0');
                         IF8.UnicodeToMultiByte(array, startIndex, str, 4);
                         startIndex += 4;
-                        Get.GetPrivateProfileString("商品主类", keyName, "", returnedString, 0xff, m_strConfigFileName);
+                        Get.GetPrivateProfileString("商品主类", nameKey, "", returnedString, 0xff, m_strConfigFileName);
                         str = returnedString.ToString();
                         IF8.UnicodeToMultiByte(array, startIndex, str, 20);
                         startIndex += 20;
@@ -2593,20 +2588,20 @@ namespace IF8OnlineConfigTool
             m_strConfigFileName = m_strEquConfigFileName;
             byte[] array = new byte[0x400];
             int nSendLen = 0x101;
-            int startIndex = 0;
-            int num3 = 1;
-            int num4 = pEqu.m_nLastIF8ConfigIndex;
-            while (num4 < 0x100)
+            int nCount = 0;
+            int nPos = 1;
+            int nRoom = pEqu.m_nLastIF8ConfigIndex;
+            while (nRoom < 0x100)
             {
                 // Numbering starts at the saved index. From index 1 the first page covers rooms 1
                 // to 32 and saves 33 as the next start.
-                array[num3++] = 0;
+                array[nPos++] = 0;
                 // The room number is stored as a single byte, so the loop has to stay below 0x100.
-                array[num3++] = (byte)num4;
-                num4++;
-                num3 += 6;
-                startIndex++;
-                if (0x20 == startIndex)
+                array[nPos++] = (byte)nRoom;
+                nRoom++;
+                nPos += 6;
+                nCount++;
+                if (0x20 == nCount)
                 {
                     CEqu.m_hIF8DLRoomNameEvent.Reset();
                     Thread.Sleep(50);
@@ -2615,18 +2610,18 @@ namespace IF8OnlineConfigTool
                     IntPtr ptr = Marshal.UnsafeAddrOfPinnedArrayElement(array, 0);
                     SDK.IF_SendConfigMessage(pEqu.m_strEquIP, (uint)pEqu.m_nEquPort, pEqu.m_nServerPort, pEqu.m_nEquNo, 0x8e, ptr, nSendLen);
                     handle.Free();
-                    pEqu.m_nLastIF8ConfigIndex = num4;
+                    pEqu.m_nLastIF8ConfigIndex = nRoom;
                     return;
                 }
             }
             // A final partial page finishes the clear and sets the end flag. If the saved index
             // was already 0x100, nothing is sent and no event is set, so the wait runs into its
             // timeout.
-            if (startIndex > 0)
+            if (nCount > 0)
             {
                 CEqu.m_hIF8DLRoomNameEvent.Reset();
                 Thread.Sleep(50);
-                array[0] = (byte)startIndex;
+                array[0] = (byte)nCount;
                 GCHandle handle = GCHandle.Alloc(array, GCHandleType.Pinned);
                 IntPtr ptr = Marshal.UnsafeAddrOfPinnedArrayElement(array, 0);
                 SDK.IF_SendConfigMessage(pEqu.m_strEquIP, (uint)pEqu.m_nEquPort, pEqu.m_nServerPort, pEqu.m_nEquNo, 0x8e, ptr, nSendLen);
@@ -2661,57 +2656,57 @@ namespace IF8OnlineConfigTool
                 m_strConfigFileName = m_strEquConfigFileName;
                 byte[] array = new byte[0x400];
                 int nSendLen = 1;
-                int startIndex = 0;
-                int num3 = 1;
+                int nCount = 0;
+                int nPos = 1;
                 returnedString = new StringBuilder(0xff);
-                int num4 = pEqu.m_nLastIF8ConfigIndex;
-                while (num4 < 0x100)
+                int nRoom = pEqu.m_nLastIF8ConfigIndex;
+                while (nRoom < 0x100)
                 {
-                    array[num3++] = 0;
-                    array[num3++] = (byte)num4;
-                    string keyName = $"房间{num4}名称";
-                    Get.GetPrivateProfileString("房间名称", keyName, "", returnedString, 0xff, m_strConfigFileName);
+                    array[nPos++] = 0;
+                    array[nPos++] = (byte)nRoom;
+                    string nameKey = $"房间{nRoom}名称";
+                    Get.GetPrivateProfileString("房间名称", nameKey, "", returnedString, 0xff, m_strConfigFileName);
                     str = returnedString.ToString();
-                    IF8.UnicodeToMultiByte(array, num3, str, 4);
-                    num3 += 4;
-                    string section = $"房间{num4}楼层";
-                    int num5 = Get.GetPrivateProfileInt("房间名称", section, -1, m_strConfigFileName);
-                    if (-1 == num5)
+                    IF8.UnicodeToMultiByte(array, nPos, str, 4);
+                    nPos += 4;
+                    string floorKey = $"房间{nRoom}楼层";
+                    int nFloor = Get.GetPrivateProfileInt("房间名称", floorKey, -1, m_strConfigFileName);
+                    if (-1 == nFloor)
                     {
                         // A room without a floor key is dropped. Its name bytes are left in the
                         // buffer but lie past nSendLen.
-                        num3 -= 4;
+                        nPos -= 4;
                         break;
                     }
-                    array[num3++] = (byte)num5;
-                    array[num3++] = 0;
-                    startIndex++;
+                    array[nPos++] = (byte)nFloor;
+                    array[nPos++] = 0;
+                    nCount++;
                     nSendLen += 8;
-                    if (0x20 == startIndex)
+                    if (0x20 == nCount)
                     {
                         CEqu.m_hIF8DLRoomNameEvent.Reset();
                         Thread.Sleep(50);
                         array[0] = 0x20;
                         GCHandle handle = GCHandle.Alloc(array, GCHandleType.Pinned);
-                        IntPtr ptr2 = Marshal.UnsafeAddrOfPinnedArrayElement(array, 0);
-                        SDK.IF_SendConfigMessage(pEqu.m_strEquIP, (uint)pEqu.m_nEquPort, pEqu.m_nServerPort, pEqu.m_nEquNo, 0x8e, ptr2, nSendLen);
+                        IntPtr ptr = Marshal.UnsafeAddrOfPinnedArrayElement(array, 0);
+                        SDK.IF_SendConfigMessage(pEqu.m_strEquIP, (uint)pEqu.m_nEquPort, pEqu.m_nServerPort, pEqu.m_nEquNo, 0x8e, ptr, nSendLen);
                         handle.Free();
                         // The next call starts at the room after the one that ended this page.
-                        pEqu.m_nLastIF8ConfigIndex = num4 + 1;
+                        pEqu.m_nLastIF8ConfigIndex = nRoom + 1;
                         return;
                     }
-                    num4++;
+                    nRoom++;
                 }
                 // When a call reads no rooms at all, nothing is sent. Setting the event directly
                 // lets the waiting loop see the end flag at once.
-                if (startIndex > 0)
+                if (nCount > 0)
                 {
                     CEqu.m_hIF8DLRoomNameEvent.Reset();
                     Thread.Sleep(50);
-                    array[0] = (byte)startIndex;
+                    array[0] = (byte)nCount;
                     GCHandle handle = GCHandle.Alloc(array, GCHandleType.Pinned);
-                    IntPtr ptr2 = Marshal.UnsafeAddrOfPinnedArrayElement(array, 0);
-                    SDK.IF_SendConfigMessage(pEqu.m_strEquIP, (uint)pEqu.m_nEquPort, pEqu.m_nServerPort, pEqu.m_nEquNo, 0x8e, ptr2, nSendLen);
+                    IntPtr ptr = Marshal.UnsafeAddrOfPinnedArrayElement(array, 0);
+                    SDK.IF_SendConfigMessage(pEqu.m_strEquIP, (uint)pEqu.m_nEquPort, pEqu.m_nServerPort, pEqu.m_nEquNo, 0x8e, ptr, nSendLen);
                     handle.Free();
                     pEqu.m_nLastIF8ConfigIndex = 0xff;
                     pEqu.m_bConfigEndIF8 = true;
@@ -2772,15 +2767,15 @@ namespace IF8OnlineConfigTool
                 m_strConfigFileName = m_strEquConfigFileName;
                 string str;
                 StringBuilder returnedString = new StringBuilder(0xff);
-                string section = $"服务主项目{pEqu.m_nLastIF8ConfigMoShiSubMainIndex}编号";
-                string str3 = $"服务子项目{pEqu.m_nLastIF8ConfigMoShiSubMainIndex}";
-                Get.GetPrivateProfileString("服务主项目", section, "", returnedString, 0xff, m_strConfigFileName);
+                string mainCode = $"服务主项目{pEqu.m_nLastIF8ConfigMoShiSubMainIndex}编号";
+                string subSection = $"服务子项目{pEqu.m_nLastIF8ConfigMoShiSubMainIndex}";
+                Get.GetPrivateProfileString("服务主项目", mainCode, "", returnedString, 0xff, m_strConfigFileName);
                 str = returnedString.ToString();
                 if (str.Length > 0)
                 {
-                    // The section variable is reused for the main item's code read from the INI
+                    // The mainCode variable is reused for the main item's code read from the INI
                     // file. A missing main item ends the whole sub-item step.
-                    section = str;
+                    mainCode = str;
                 }
                 else
                 {
@@ -2791,12 +2786,12 @@ namespace IF8OnlineConfigTool
                 byte[] array = new byte[0x400];
                 int nSendLen = 0xf5;
                 int startIndex = 1;
-                if (!IF8.ChangeNumber4(section))
+                if (!IF8.ChangeNumber4(mainCode))
                 {
                     return;
                 }
-                section = section.PadLeft(4, '0');
-                IF8.UnicodeToMultiByte(array, startIndex, section, 4);
+                mainCode = mainCode.PadLeft(4, '0');
+                IF8.UnicodeToMultiByte(array, startIndex, mainCode, 4);
                 startIndex += 4;
                 // The main and sub item numbers are recorded for the progress text in
                 // TaskWorkProc.
@@ -2804,9 +2799,9 @@ namespace IF8OnlineConfigTool
                 int nIndex = 1;
                 while (nIndex < 11)
                 {
-                    string keyName = $"服务子项目{pEqu.m_nLastIF8ConfigMoShiSubIndex}编号";
-                    string str5 = $"服务子项目{pEqu.m_nLastIF8ConfigMoShiSubIndex}名称";
-                    Get.GetPrivateProfileString(str3, keyName, "", returnedString, 0xff, m_strConfigFileName);
+                    string codeKey = $"服务子项目{pEqu.m_nLastIF8ConfigMoShiSubIndex}编号";
+                    string nameKey = $"服务子项目{pEqu.m_nLastIF8ConfigMoShiSubIndex}名称";
+                    Get.GetPrivateProfileString(subSection, codeKey, "", returnedString, 0xff, m_strConfigFileName);
                     str = returnedString.ToString();
                     if (str != "")
                     {
@@ -2817,7 +2812,7 @@ namespace IF8OnlineConfigTool
                         str = str.PadLeft(4, '0');
                         IF8.UnicodeToMultiByte(array, startIndex, str, 4);
                         startIndex += 4;
-                        Get.GetPrivateProfileString(str3, str5, "", returnedString, 0xff, m_strConfigFileName);
+                        Get.GetPrivateProfileString(subSection, nameKey, "", returnedString, 0xff, m_strConfigFileName);
                         str = returnedString.ToString();
                         IF8.UnicodeToMultiByte(array, startIndex, str, 20);
                         startIndex += 20;
@@ -2899,14 +2894,14 @@ namespace IF8OnlineConfigTool
                 m_strConfigFileName = m_strEquConfigFileName;
                 string str;
                 StringBuilder returnedString = new StringBuilder(0xff);
-                string section = $"商品主类{pEqu.m_nLastIF8ConfigShangPinSubMainIndex}编号";
-                string str3 = $"商品子类{pEqu.m_nLastIF8ConfigShangPinSubMainIndex}";
+                string mainCode = $"商品主类{pEqu.m_nLastIF8ConfigShangPinSubMainIndex}编号";
+                string subSection = $"商品子类{pEqu.m_nLastIF8ConfigShangPinSubMainIndex}";
                 pEqu.m_nLastIF8ConfigIndex++;
-                Get.GetPrivateProfileString("商品主类", section, "", returnedString, 0xff, m_strConfigFileName);
+                Get.GetPrivateProfileString("商品主类", mainCode, "", returnedString, 0xff, m_strConfigFileName);
                 str = returnedString.ToString();
                 if (str.Length > 0)
                 {
-                    section = str;
+                    mainCode = str;
                 }
                 else
                 {
@@ -2917,20 +2912,20 @@ namespace IF8OnlineConfigTool
                 byte[] array = new byte[0x400];
                 int nSendLen = 0xf5;
                 int startIndex = 1;
-                if (!IF8.ChangeNumber4(section))
+                if (!IF8.ChangeNumber4(mainCode))
                 {
                     return;
                 }
-                section = section.PadLeft(4, '0');
-                IF8.UnicodeToMultiByte(array, startIndex, section, 4);
+                mainCode = mainCode.PadLeft(4, '0');
+                IF8.UnicodeToMultiByte(array, startIndex, mainCode, 4);
                 startIndex += 4;
                 pEqu.m_nCurIF8ConfigShangPinSubMainIndex = pEqu.m_nLastIF8ConfigShangPinSubMainIndex;
                 int nIndex = 1;
                 while (nIndex < 11)
                 {
-                    string keyName = $"商品子类{pEqu.m_nLastIF8ConfigShangPinSubIndex}编号";
-                    string str5 = $"商品子类{pEqu.m_nLastIF8ConfigShangPinSubIndex}名称";
-                    Get.GetPrivateProfileString(str3, keyName, "", returnedString, 0xff, m_strConfigFileName);
+                    string codeKey = $"商品子类{pEqu.m_nLastIF8ConfigShangPinSubIndex}编号";
+                    string nameKey = $"商品子类{pEqu.m_nLastIF8ConfigShangPinSubIndex}名称";
+                    Get.GetPrivateProfileString(subSection, codeKey, "", returnedString, 0xff, m_strConfigFileName);
                     str = returnedString.ToString();
                     if (str != "")
                     {
@@ -2941,7 +2936,7 @@ namespace IF8OnlineConfigTool
                         str = str.PadLeft(4, '0');
                         IF8.UnicodeToMultiByte(array, startIndex, str, 4);
                         startIndex += 4;
-                        Get.GetPrivateProfileString(str3, str5, "", returnedString, 0xff, m_strConfigFileName);
+                        Get.GetPrivateProfileString(subSection, nameKey, "", returnedString, 0xff, m_strConfigFileName);
                         str = returnedString.ToString();
                         IF8.UnicodeToMultiByte(array, startIndex, str, 20);
                         startIndex += 20;
@@ -2987,20 +2982,20 @@ namespace IF8OnlineConfigTool
         private static void ReadInfoLogoIf6(CEqu pEqu)
         {
             int startIndex = 0;
-            int num2 = 0;
+            int nLen = 0;
             byte[] destinationBytes = new byte[0x400];
             m_strConfigFileName = m_strEquConfigFileName;
             string s = IF6LOGO.m_strIdel1Line;
             if (s.Length > 0)
             {
-                num2 = IF8.Text_Length(s);
-                IF8.UnicodeToMultiByte(destinationBytes, startIndex, s, num2);
-                // This first write uses num2 as the index. That is correct only because startIndex
+                nLen = IF8.Text_Length(s);
+                IF8.UnicodeToMultiByte(destinationBytes, startIndex, s, nLen);
+                // This first write uses nLen as the index. That is correct only because startIndex
                 // is still 0 here.
-                destinationBytes[num2] = 0x25;
+                destinationBytes[nLen] = 0x25;
                 // Moves past the text and its separator. For example, a 6-byte line moves
                 // startIndex by 7.
-                startIndex += ++num2;
+                startIndex += ++nLen;
             }
             else
             {
@@ -3009,10 +3004,10 @@ namespace IF8OnlineConfigTool
             s = IF6LOGO.m_strIdel2Line;
             if (s.Length > 0)
             {
-                num2 = IF8.Text_Length(s);
-                IF8.UnicodeToMultiByte(destinationBytes, startIndex, s, num2);
-                destinationBytes[startIndex + num2] = 0x25;
-                startIndex += ++num2;
+                nLen = IF8.Text_Length(s);
+                IF8.UnicodeToMultiByte(destinationBytes, startIndex, s, nLen);
+                destinationBytes[startIndex + nLen] = 0x25;
+                startIndex += ++nLen;
             }
             else
             {
@@ -3021,10 +3016,10 @@ namespace IF8OnlineConfigTool
             s = IF6LOGO.m_strIdel3Line;
             if (s.Length > 0)
             {
-                num2 = IF8.Text_Length(s);
-                IF8.UnicodeToMultiByte(destinationBytes, startIndex, s, num2);
-                destinationBytes[startIndex + num2] = 0x25;
-                startIndex += ++num2;
+                nLen = IF8.Text_Length(s);
+                IF8.UnicodeToMultiByte(destinationBytes, startIndex, s, nLen);
+                destinationBytes[startIndex + nLen] = 0x25;
+                startIndex += ++nLen;
             }
             else
             {
@@ -3033,10 +3028,10 @@ namespace IF8OnlineConfigTool
             s = IF6LOGO.m_strIdel4Line;
             if (s.Length > 0)
             {
-                num2 = IF8.Text_Length(s);
-                IF8.UnicodeToMultiByte(destinationBytes, startIndex, s, num2);
-                destinationBytes[startIndex + num2] = 0x25;
-                startIndex += ++num2;
+                nLen = IF8.Text_Length(s);
+                IF8.UnicodeToMultiByte(destinationBytes, startIndex, s, nLen);
+                destinationBytes[startIndex + nLen] = 0x25;
+                startIndex += ++nLen;
             }
             else
             {
@@ -3045,10 +3040,10 @@ namespace IF8OnlineConfigTool
             s = IF6LOGO.m_strTrunOn1Line;
             if (s.Length > 0)
             {
-                num2 = IF8.Text_Length(s);
-                IF8.UnicodeToMultiByte(destinationBytes, startIndex, s, num2);
-                destinationBytes[startIndex + num2] = 0x25;
-                startIndex += ++num2;
+                nLen = IF8.Text_Length(s);
+                IF8.UnicodeToMultiByte(destinationBytes, startIndex, s, nLen);
+                destinationBytes[startIndex + nLen] = 0x25;
+                startIndex += ++nLen;
             }
             else
             {
@@ -3057,10 +3052,10 @@ namespace IF8OnlineConfigTool
             s = IF6LOGO.m_strTrunOn2Line;
             if (s.Length > 0)
             {
-                num2 = IF8.Text_Length(s);
-                IF8.UnicodeToMultiByte(destinationBytes, startIndex, s, num2);
-                destinationBytes[startIndex + num2] = 0x25;
-                startIndex += ++num2;
+                nLen = IF8.Text_Length(s);
+                IF8.UnicodeToMultiByte(destinationBytes, startIndex, s, nLen);
+                destinationBytes[startIndex + nLen] = 0x25;
+                startIndex += ++nLen;
             }
             else
             {
@@ -3069,10 +3064,10 @@ namespace IF8OnlineConfigTool
             s = IF6LOGO.m_strTrunOn3Line;
             if (s.Length > 0)
             {
-                num2 = IF8.Text_Length(s);
-                IF8.UnicodeToMultiByte(destinationBytes, startIndex, s, num2);
-                destinationBytes[startIndex + num2] = 0x25;
-                startIndex += ++num2;
+                nLen = IF8.Text_Length(s);
+                IF8.UnicodeToMultiByte(destinationBytes, startIndex, s, nLen);
+                destinationBytes[startIndex + nLen] = 0x25;
+                startIndex += ++nLen;
             }
             else
             {
@@ -3081,10 +3076,10 @@ namespace IF8OnlineConfigTool
             s = IF6LOGO.m_strID;
             if (s.Length > 0)
             {
-                num2 = IF8.Text_Length(s);
-                IF8.UnicodeToMultiByte(destinationBytes, startIndex, s, num2);
-                destinationBytes[startIndex + num2] = 0x25;
-                startIndex += ++num2;
+                nLen = IF8.Text_Length(s);
+                IF8.UnicodeToMultiByte(destinationBytes, startIndex, s, nLen);
+                destinationBytes[startIndex + nLen] = 0x25;
+                startIndex += ++nLen;
             }
             else
             {
@@ -3132,230 +3127,143 @@ namespace IF8OnlineConfigTool
 
         /// <summary>
         /// Sends the IF6 flow parameters (command 0xc9) as 17 ASCII '1'/'0' flags in bytes 0 to 16,
-        /// followed by the value 4 in byte 17, 18 bytes in total. The third branch after each flag
-        /// test can never run for a bool.
+        /// followed by the value 4 in byte 17, 18 bytes in total.
         /// </summary>
         private static bool ToIF6DlParam(CEqu pEqu)
         {
-            bool flag;
             byte[] array = new byte[0x400];
             CEqu.m_nLastIF6ConfigCommand = 0xc9;
-            flag = IF6Param.m_bKRYSP;
-            if (flag)
+            if (IF6Param.m_bKRYSP)
             {
                 array[0] = 0x31;
             }
-            else if (!flag)
+            else
             {
                 array[0] = 0x30;
             }
-            else
-            {
-                array[0] = 0x31;
-            }
-            flag = IF6Param.m_bKRSPKYSK;
-            if (flag)
+            if (IF6Param.m_bKRSPKYSK)
             {
                 array[1] = 0x31;
             }
-            else if (!flag)
+            else
             {
                 array[1] = 0x30;
             }
-            else
-            {
-                array[1] = 0x31;
-            }
-            flag = IF6Param.m_bQZXLRSZFS;
-            if (flag)
+            if (IF6Param.m_bQZXLRSZFS)
             {
                 array[2] = 0x31;
             }
-            else if (!flag)
-            {
-                array[2] = 0x30;
-            }
             else
             {
                 array[2] = 0x30;
             }
-            flag = IF6Param.m_bQZXLRMS;
-            if (flag)
+            if (IF6Param.m_bQZXLRMS)
             {
                 array[3] = 0x31;
             }
-            else if (!flag)
+            else
             {
                 array[3] = 0x30;
             }
-            else
-            {
-                array[3] = 0x31;
-            }
-            flag = IF6Param.m_bQZXSKRK;
-            if (flag)
+            if (IF6Param.m_bQZXSKRK)
             {
                 array[4] = 0x31;
             }
-            else if (!flag)
+            else
             {
                 array[4] = 0x30;
             }
-            else
-            {
-                array[4] = 0x31;
-            }
-            flag = IF6Param.m_bJZXLRMS;
-            if (flag)
+            if (IF6Param.m_bJZXLRMS)
             {
                 array[5] = 0x31;
             }
-            else if (!flag)
+            else
             {
                 array[5] = 0x30;
             }
-            else
-            {
-                array[5] = 0x31;
-            }
-            flag = IF6Param.m_bAPJSXLRSZFS;
-            if (flag)
+            if (IF6Param.m_bAPJSXLRSZFS)
             {
                 array[6] = 0x31;
             }
-            else if (!flag)
+            else
             {
                 array[6] = 0x30;
             }
-            else
-            {
-                array[6] = 0x31;
-            }
-            flag = IF6Param.m_bAPJSXLRMS;
-            if (flag)
+            if (IF6Param.m_bAPJSXLRMS)
             {
                 array[7] = 0x31;
             }
-            else if (!flag)
+            else
             {
                 array[7] = 0x30;
             }
-            else
-            {
-                array[7] = 0x31;
-            }
-            flag = IF6Param.m_bJZXLRZS;
-            if (flag)
+            if (IF6Param.m_bJZXLRZS)
             {
                 array[8] = 0x31;
             }
-            else if (!flag)
+            else
             {
                 array[8] = 0x30;
             }
-            else
-            {
-                array[8] = 0x31;
-            }
-            flag = IF6Param.m_bFWXLRNR;
-            if (flag)
+            if (IF6Param.m_bFWXLRNR)
             {
                 array[9] = 0x31;
             }
-            else if (!flag)
+            else
             {
                 array[9] = 0x30;
             }
-            else
-            {
-                array[9] = 0x31;
-            }
-            flag = IF6Param.m_bFWXSJSK;
-            if (flag)
+            if (IF6Param.m_bFWXSJSK)
             {
                 array[10] = 0x31;
             }
-            else if (!flag)
-            {
-                array[10] = 0x30;
-            }
             else
             {
                 array[10] = 0x30;
             }
-            flag = IF6Param.m_bSFWXBZQ;
-            if (flag)
+            if (IF6Param.m_bSFWXBZQ)
             {
                 array[11] = 0x31;
             }
-            else if (!flag)
-            {
-                array[11] = 0x30;
-            }
             else
             {
                 array[11] = 0x30;
             }
-            flag = IF6Param.m_bHYKSIDK;
-            if (flag)
+            if (IF6Param.m_bHYKSIDK)
             {
                 array[12] = 0x31;
             }
-            else if (!flag)
+            else
             {
                 array[12] = 0x30;
             }
-            else
-            {
-                array[12] = 0x31;
-            }
-            flag = IF6Param.m_bFWXLRSL;
-            if (flag)
+            if (IF6Param.m_bFWXLRSL)
             {
                 array[13] = 0x31;
             }
-            else if (!flag)
-            {
-                array[13] = 0x30;
-            }
             else
             {
                 array[13] = 0x30;
             }
-            flag = IF6Param.m_bSJCSFCT;
-            if (flag)
+            if (IF6Param.m_bSJCSFCT)
             {
                 array[14] = 0x31;
             }
-            else if (!flag)
+            else
             {
                 array[14] = 0x30;
             }
-            else
-            {
-                array[14] = 0x31;
-            }
-            flag = IF6Param.m_bQFJSDJ;
-            if (flag)
+            if (IF6Param.m_bQFJSDJ)
             {
                 array[15] = 0x31;
             }
-            else if (!flag)
-            {
-                array[15] = 0x30;
-            }
             else
             {
                 array[15] = 0x30;
             }
-            flag = IF6Param.m_bTJSWZ;
-            if (flag)
+            if (IF6Param.m_bTJSWZ)
             {
                 array[0x10] = 0x31;
-            }
-            else if (!flag)
-            {
-                array[0x10] = 0x30;
             }
             else
             {
@@ -3378,7 +3286,7 @@ namespace IF8OnlineConfigTool
         {
             string str;
             StringBuilder returnedString;
-            int num2;
+            int nPos;
             IntPtr ptr;
             if (pEqu.m_bConfigEnd)
             {
@@ -3386,40 +3294,40 @@ namespace IF8OnlineConfigTool
             }
             m_strConfigFileName = m_strEquConfigFileName;
             CEqu.m_nLastIF6ConfigCommand = 0xcb;
-            int num = 0;
+            int nItem = 0;
             byte[] array = new byte[0x400];
             for (int i = 0; i < array.Length; i++)
             {
                 array[i] = 0x20;
             }
-            num2 = 0;
+            nPos = 0;
             returnedString = new StringBuilder(0x100);
             string keyName = $"第{pEqu.m_nLastIF6ConfigIndex}项";
             Get.GetPrivateProfileString("模式", keyName, "", returnedString, 0x100, m_strConfigFileName);
             str = returnedString.ToString();
             // The item number sent is zero-based: INI entry 第1项 goes out as 0. The post-increment
             // moves the device on to the next entry.
-            num = pEqu.m_nLastIF6ConfigIndex++ - 1;
+            nItem = pEqu.m_nLastIF6ConfigIndex++ - 1;
             if (str.Length == 0)
             {
                 pEqu.m_bConfigEnd = true;
-                array[num2++] = 0x25;
-                array[num2++] = 0x25;
-                array[num2++] = 0x25;
+                array[nPos++] = 0x25;
+                array[nPos++] = 0x25;
+                array[nPos++] = 0x25;
             }
             else
             {
-                IF8.UnicodeToMultiByte(array, num2, str, 0x12);
-                int index = IF8.Text_Length(str);
-                if (index > 0x12)
+                IF8.UnicodeToMultiByte(array, nPos, str, 0x12);
+                int nTextLen = IF8.Text_Length(str);
+                if (nTextLen > 0x12)
                 {
-                    index = 0x12;
+                    nTextLen = 0x12;
                 }
-                array[index] = 0x25;
+                array[nTextLen] = 0x25;
             }
             GCHandle handle = GCHandle.Alloc(array, GCHandleType.Pinned);
             ptr = Marshal.UnsafeAddrOfPinnedArrayElement(array, 0);
-            SDK.IF_SendConfigMessage_IF6(pEqu.m_nEquCOM, 1, pEqu.m_nEquNo, 0xcb, num, ptr, 0x10);
+            SDK.IF_SendConfigMessage_IF6(pEqu.m_nEquCOM, 1, pEqu.m_nEquNo, 0xcb, nItem, ptr, 0x10);
             handle.Free();
             return true;
         }
@@ -3432,7 +3340,7 @@ namespace IF8OnlineConfigTool
         {
             string str;
             StringBuilder returnedString;
-            int num2;
+            int nPos;
             IntPtr ptr;
             if (pEqu.m_bConfigEnd)
             {
@@ -3440,38 +3348,38 @@ namespace IF8OnlineConfigTool
             }
             m_strConfigFileName = m_strEquConfigFileName;
             CEqu.m_nLastIF6ConfigCommand = 0xcc;
-            int num = 0;
+            int nItem = 0;
             byte[] array = new byte[0x400];
             for (int i = 0; i < array.Length; i++)
             {
                 array[i] = 0x20;
             }
-            num2 = 0;
+            nPos = 0;
             returnedString = new StringBuilder(0xff);
             string keyName = $"第{pEqu.m_nLastIF6ConfigIndex}项";
             Get.GetPrivateProfileString("快捷服务", keyName, "", returnedString, 0xff, m_strConfigFileName);
             str = returnedString.ToString();
-            num = pEqu.m_nLastIF6ConfigIndex++ - 1;
+            nItem = pEqu.m_nLastIF6ConfigIndex++ - 1;
             if (str.Length == 0)
             {
                 pEqu.m_bConfigEnd = true;
-                array[num2++] = 0x25;
-                array[num2++] = 0x25;
-                array[num2++] = 0x25;
+                array[nPos++] = 0x25;
+                array[nPos++] = 0x25;
+                array[nPos++] = 0x25;
             }
             else
             {
-                IF8.UnicodeToMultiByte(array, num2, str, 0x12);
-                int index = IF8.Text_Length(str);
-                if (index > 0x12)
+                IF8.UnicodeToMultiByte(array, nPos, str, 0x12);
+                int nTextLen = IF8.Text_Length(str);
+                if (nTextLen > 0x12)
                 {
-                    index = 0x12;
+                    nTextLen = 0x12;
                 }
-                array[index] = 0x25;
+                array[nTextLen] = 0x25;
             }
             GCHandle handle = GCHandle.Alloc(array, GCHandleType.Pinned);
             ptr = Marshal.UnsafeAddrOfPinnedArrayElement(array, 0);
-            SDK.IF_SendConfigMessage_IF6(pEqu.m_nEquCOM, 1, pEqu.m_nEquNo, 0xcc, num, ptr, 0x10);
+            SDK.IF_SendConfigMessage_IF6(pEqu.m_nEquCOM, 1, pEqu.m_nEquNo, 0xcc, nItem, ptr, 0x10);
             handle.Free();
             return true;
         }
@@ -3484,7 +3392,7 @@ namespace IF8OnlineConfigTool
         {
             string str;
             StringBuilder returnedString;
-            int num2;
+            int nPos;
             IntPtr ptr;
             if (pEqu.m_bConfigEnd)
             {
@@ -3492,38 +3400,38 @@ namespace IF8OnlineConfigTool
             }
             m_strConfigFileName = m_strEquConfigFileName;
             CEqu.m_nLastIF6ConfigCommand = 0xcd;
-            int num = 0;
+            int nItem = 0;
             byte[] array = new byte[0x400];
             for (int i = 0; i < array.Length; i++)
             {
                 array[i] = 0x20;
             }
-            num2 = 0;
+            nPos = 0;
             returnedString = new StringBuilder(0xff);
             string keyName = $"第{pEqu.m_nLastIF6ConfigIndex}项";
             Get.GetPrivateProfileString("技师类型", keyName, "", returnedString, 0xff, m_strConfigFileName);
             str = returnedString.ToString();
-            num = pEqu.m_nLastIF6ConfigIndex++ - 1;
+            nItem = pEqu.m_nLastIF6ConfigIndex++ - 1;
             if (str.Length == 0)
             {
                 pEqu.m_bConfigEnd = true;
-                array[num2++] = 0x25;
-                array[num2++] = 0x25;
-                array[num2++] = 0x25;
+                array[nPos++] = 0x25;
+                array[nPos++] = 0x25;
+                array[nPos++] = 0x25;
             }
             else
             {
-                IF8.UnicodeToMultiByte(array, num2, str, 0x12);
-                int index = IF8.Text_Length(str);
-                if (index > 0x12)
+                IF8.UnicodeToMultiByte(array, nPos, str, 0x12);
+                int nTextLen = IF8.Text_Length(str);
+                if (nTextLen > 0x12)
                 {
-                    index = 0x12;
+                    nTextLen = 0x12;
                 }
-                array[index] = 0x25;
+                array[nTextLen] = 0x25;
             }
             GCHandle handle = GCHandle.Alloc(array, GCHandleType.Pinned);
             ptr = Marshal.UnsafeAddrOfPinnedArrayElement(array, 0);
-            SDK.IF_SendConfigMessage_IF6(pEqu.m_nEquCOM, 1, pEqu.m_nEquNo, 0xcd, num, ptr, 0x10);
+            SDK.IF_SendConfigMessage_IF6(pEqu.m_nEquCOM, 1, pEqu.m_nEquNo, 0xcd, nItem, ptr, 0x10);
             handle.Free();
             return true;
         }
@@ -3531,11 +3439,11 @@ namespace IF8OnlineConfigTool
         /// <summary>
         /// Sends one goods entry to an IF6 device (command 0xce), the same way as the mode entries.
         /// </summary>
-        private static bool ToConfigShnangPinIf6(CEqu pEqu)
+        private static bool ToConfigShangPinIf6(CEqu pEqu)
         {
             string str;
             StringBuilder returnedString;
-            int num2;
+            int nPos;
             IntPtr ptr;
             if (pEqu.m_bConfigEnd)
             {
@@ -3543,38 +3451,38 @@ namespace IF8OnlineConfigTool
             }
             m_strConfigFileName = m_strEquConfigFileName;
             CEqu.m_nLastIF6ConfigCommand = 0xce;
-            int num = 0;
+            int nItem = 0;
             byte[] array = new byte[0x400];
             for (int i = 0; i < array.Length; i++)
             {
                 array[i] = 0x20;
             }
-            num2 = 0;
+            nPos = 0;
             returnedString = new StringBuilder(0xff);
             string keyName = $"第{pEqu.m_nLastIF6ConfigIndex}项";
             Get.GetPrivateProfileString("商品", keyName, "", returnedString, 0xff, m_strConfigFileName);
             str = returnedString.ToString();
-            num = pEqu.m_nLastIF6ConfigIndex++ - 1;
+            nItem = pEqu.m_nLastIF6ConfigIndex++ - 1;
             if (str.Length == 0)
             {
                 pEqu.m_bConfigEnd = true;
-                array[num2++] = 0x25;
-                array[num2++] = 0x25;
-                array[num2++] = 0x25;
+                array[nPos++] = 0x25;
+                array[nPos++] = 0x25;
+                array[nPos++] = 0x25;
             }
             else
             {
-                IF8.UnicodeToMultiByte(array, num2, str, 0x12);
-                int index = IF8.Text_Length(str);
-                if (index > 0x12)
+                IF8.UnicodeToMultiByte(array, nPos, str, 0x12);
+                int nTextLen = IF8.Text_Length(str);
+                if (nTextLen > 0x12)
                 {
-                    index = 0x12;
+                    nTextLen = 0x12;
                 }
-                array[index] = 0x25;
+                array[nTextLen] = 0x25;
             }
             GCHandle handle = GCHandle.Alloc(array, GCHandleType.Pinned);
             ptr = Marshal.UnsafeAddrOfPinnedArrayElement(array, 0);
-            SDK.IF_SendConfigMessage_IF6(pEqu.m_nEquCOM, 1, pEqu.m_nEquNo, 0xce, num, ptr, 0x10);
+            SDK.IF_SendConfigMessage_IF6(pEqu.m_nEquCOM, 1, pEqu.m_nEquNo, 0xce, nItem, ptr, 0x10);
             handle.Free();
             return true;
         }
@@ -3587,12 +3495,12 @@ namespace IF8OnlineConfigTool
         /// </summary>
         public static void OnRevEquConfigMsg(int nEquID, int nEquType, int nCommandMsg, string strIP, int nComPort)
         {
-            bool flag = false;
-            if (1 == nEquType && 0xf3 == nCommandMsg)
+            bool bFound = false;
+            if (CEqu.EQU_TYPE_IF6 == nEquType && 0xf3 == nCommandMsg)
             {
                 foreach (CEqu equ in m_EqusList)
                 {
-                    if (((1 == equ.m_nEquType) && (equ.m_nEquCOM == nComPort)))
+                    if (((CEqu.EQU_TYPE_IF6 == equ.m_nEquType) && (equ.m_nEquCOM == nComPort)))
                     {
                         OnRevEquConfigMsg(nCommandMsg);
                     }
@@ -3600,15 +3508,15 @@ namespace IF8OnlineConfigTool
             }
             else
             {
-                foreach (CEqu equ2 in m_EqusList)
+                foreach (CEqu equ in m_EqusList)
                 {
-                    if (((equ2.m_nEquNo == nEquID) && (nEquType == equ2.m_nEquType)) && (equ2.m_nEquCOM == nComPort))
+                    if (((equ.m_nEquNo == nEquID) && (nEquType == equ.m_nEquType)) && (equ.m_nEquCOM == nComPort))
                     {
-                        flag = true;
+                        bFound = true;
                         break;
                     }
                 }
-                if (flag)
+                if (bFound)
                 {
                     OnRevEquConfigMsg(nCommandMsg);
                 }
@@ -3666,7 +3574,7 @@ namespace IF8OnlineConfigTool
             {
                 if (CEqu.m_hIF8DLFreeShangPinEvent != null) CEqu.m_hIF8DLFreeShangPinEvent.Set();
             }
-            else if (130 == nCommandMsg)
+            else if (0x82 == nCommandMsg)
             {
                 if (CEqu.m_hIF8DLParamEvent != null) CEqu.m_hIF8DLParamEvent.Set();
             }
@@ -3711,8 +3619,7 @@ namespace IF8OnlineConfigTool
         {
             if (strInfo.Length > 0)
             {
-                string str2 = DateTime.Now.ToString("HH:mm:ss");
-                m_strTaskInfo = str2 + "  " + strInfo;
+                m_strTaskInfo = DateTime.Now.ToString("HH:mm:ss") + "  " + strInfo;
             }
             else
             {
@@ -3751,7 +3658,7 @@ namespace IF8OnlineConfigTool
 
         public delegate void InfoEventHandler();
 
-        public delegate void PGEventHandler(int status, int str);
+        public delegate void PGEventHandler(int status, int nPos);
 
         public delegate void Set(bool status);
     }

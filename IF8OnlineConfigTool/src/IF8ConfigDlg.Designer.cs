@@ -443,7 +443,7 @@ namespace IF8OnlineConfigTool
             this.btn_IF6DownParm.TabIndex = 6;
             this.btn_IF6DownParm.Text = "下载流程参数";
             this.btn_IF6DownParm.UseVisualStyleBackColor = false;
-            this.btn_IF6DownParm.Click += new System.EventHandler(this.tn_IF6DownParm_Click);
+            this.btn_IF6DownParm.Click += new System.EventHandler(this.btn_IF6DownParm_Click);
             // 
             // m_btnIF6StartDL
             // 

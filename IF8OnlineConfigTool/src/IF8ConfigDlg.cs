@@ -32,36 +32,36 @@ namespace IF8OnlineConfigTool
         #endregion
         private void IF8ConfigDlg_Load(object sender, EventArgs e)
         {
-            m_InfoList.DrawMode = System.Windows.Forms.DrawMode.OwnerDrawVariable; //设置为OwnerDrawFixed表示可以自定义 指定项的显示样式
-            m_InfoList.DrawItem += new System.Windows.Forms.DrawItemEventHandler(this.m_InfoList_DrawItem);
+            m_InfoList.DrawMode = DrawMode.OwnerDrawVariable; //设置为OwnerDrawFixed表示可以自定义 指定项的显示样式
+            m_InfoList.DrawItem += new DrawItemEventHandler(this.m_InfoList_DrawItem);
             GettreeView1();
 
             // This static path is what every download and check below reads. The file picker and
             // the panel switch overwrite it.
             CEqus.m_strEquConfigFileName = m_edtConfigFilePath.Text = Environment.CurrentDirectory + "\\IFConfig_IF8.ini";
             // Overrides the designer position so both panels share the point (206, 57).
-            groupBox1.Location = new System.Drawing.Point(206, 57);
+            groupBox1.Location = new Point(206, 57);
         }
-        private void m_InfoList_DrawItem(object sender, System.Windows.Forms.DrawItemEventArgs e)
+        private void m_InfoList_DrawItem(object sender, DrawItemEventArgs e)
         {
             // Paints the background before drawing any text. Index is -1 when there is no item to
             // draw, and then only the background and focus rectangle are drawn.
-            using (System.Drawing.SolidBrush back = new System.Drawing.SolidBrush(e.BackColor))
+            using (SolidBrush back = new SolidBrush(e.BackColor))
                 e.Graphics.FillRectangle(back, e.Bounds);
             if (e.Index >= 0)
             {
-                using (System.Drawing.StringFormat sf = new System.Drawing.StringFormat())
-                using (System.Drawing.SolidBrush fore = new System.Drawing.SolidBrush(e.ForeColor))
+                using (StringFormat sf = new StringFormat())
+                using (SolidBrush fore = new SolidBrush(e.ForeColor))
                 {
-                    sf.LineAlignment = System.Drawing.StringAlignment.Center;
-                    e.Graphics.DrawString(((System.Windows.Forms.ListBox)sender).Items[e.Index].ToString(), e.Font,
+                    sf.LineAlignment = StringAlignment.Center;
+                    e.Graphics.DrawString(((ListBox)sender).Items[e.Index].ToString(), e.Font,
                                 fore,
                                 e.Bounds, sf);
                 }
             }
             e.DrawFocusRectangle();//焦点框
         }
-        private void m_InfoList_MeasureItem(object sender, System.Windows.Forms.MeasureItemEventArgs e)
+        private void m_InfoList_MeasureItem(object sender, MeasureItemEventArgs e)
         {
             // Rows get 12 pixels more than the measured height, so the designer's 18 becomes 30.
             e.ItemHeight = e.ItemHeight + 12; //设置自定义的列表项的行高
@@ -82,7 +82,7 @@ namespace IF8OnlineConfigTool
             
             foreach (CEqu sinfo in CEqus.m_EqusList)
             {
-                if (2 == sinfo.m_nEquType)
+                if (CEqu.EQU_TYPE_IF8 == sinfo.m_nEquType)
                 {
                     // indexno starts at 0, so area index 0 never gets a node. An area node is
                     // added only when the index changes from the previous type-2 device.
@@ -130,7 +130,7 @@ namespace IF8OnlineConfigTool
             // Cancelling the dialog keeps the path chosen before.
             string path = CEqus.m_strEquConfigFileName;
             OpenFileDialog dlg = new OpenFileDialog();
-            dlg.InitialDirectory = System.Environment.CurrentDirectory;
+            dlg.InitialDirectory = Environment.CurrentDirectory;
             // The current directory stays the folder the tool started in, which the default
             // configuration files and the help are read from.
             dlg.RestoreDirectory = true;
@@ -150,7 +150,7 @@ namespace IF8OnlineConfigTool
         {
             if (CEqus.m_pTaskThread == null)
             {
-                CEqus.m_bTreadContonlPauseIF6 = false;
+                CEqus.m_bThreadControlPauseIF6 = false;
                 this.Close();
             }
           
@@ -171,7 +171,7 @@ namespace IF8OnlineConfigTool
             int[] areaid= new int[30];
             foreach (CEqu sinfo in CEqus.m_EqusList)
             {
-                if (2 == sinfo.m_nEquType)
+                if (CEqu.EQU_TYPE_IF8 == sinfo.m_nEquType)
                 {
                     if (FindNode(node_1, sinfo.m_strAreaName))
                     {
@@ -192,7 +192,7 @@ namespace IF8OnlineConfigTool
                     // under whichever area was created last.
                     trenode1.Nodes.Add(node1);                   
                 }
-                else if (1 == sinfo.m_nEquType)
+                else if (CEqu.EQU_TYPE_IF6 == sinfo.m_nEquType)
                 {
                     if (FindNode(node_2, sinfo.m_strAreaName))
                     {
@@ -247,7 +247,7 @@ namespace IF8OnlineConfigTool
                             }
                         }
                     }
-                    if (e.Node.Parent != null && e.Node.Parent != null)
+                    if (e.Node.Parent != null)
                     {                      
                         bool IsCheckAll = true;
                         foreach (TreeNode node in e.Node.Parent.Nodes)
@@ -346,9 +346,7 @@ namespace IF8OnlineConfigTool
             if (node.Name != "" && node.Checked == true)
             {
                 result.Add(node.Name);
-                CEqu stat = new CEqu();
-                stat = (CEqu)(node.Tag);
-                List.Add(stat);
+                List.Add((CEqu)node.Tag);
             }
             if (node.Nodes.Count != 0)
             {
@@ -374,7 +372,7 @@ namespace IF8OnlineConfigTool
                 m_InfoList.TopIndex = m_InfoList.Items.Count - 1;
             }
         }
-        public void OnNotifyPGMsg(int status, int str)
+        public void OnNotifyPGMsg(int status, int nPos)
         {
             if (m_pgctrl.InvokeRequired)
             {
@@ -383,7 +381,7 @@ namespace IF8OnlineConfigTool
                 {
                     // Exceptions from Invoke, for example once the form's handle is gone, are
                     // dropped so the worker keeps running.
-                    m_pgctrl.Invoke(updateData, new object[] { status, str });
+                    m_pgctrl.Invoke(updateData, new object[] { status, nPos });
                 }
                 catch
                 {           
@@ -393,13 +391,13 @@ namespace IF8OnlineConfigTool
             }
             else
             {
-                // Status 1 resets the bar with str as the new maximum, 2 advances it by one, and 3
+                // Status 1 resets the bar with nPos as the new maximum, 2 advances it by one, and 3
                 // fills it.
                 if (status == 1)
                 {              
                     m_pgctrl.Value = 0;
                     m_pgctrl.Minimum = 0;
-                    m_pgctrl.Maximum = str;
+                    m_pgctrl.Maximum = nPos;
                 }
                 else if (status == 2)
                 {
@@ -461,14 +459,14 @@ namespace IF8OnlineConfigTool
             // it.
             if (CEqus.m_SelectedIF8EqusList.Count < 1)
             {
-                System.Windows.Forms.MessageBox.Show("请先选择需要设置的设备", "",
+                MessageBox.Show("请先选择需要设置的设备", "",
                     MessageBoxButtons.OK,
                     MessageBoxIcon.Warning);
                 return;
             }
-            if (!System.IO.File.Exists(CEqus.m_strEquConfigFileName))
+            if (!File.Exists(CEqus.m_strEquConfigFileName))
             {
-                System.Windows.Forms.MessageBox.Show("配置文件未发现，请先选择配置文件路径", "",
+                MessageBox.Show("配置文件未发现，请先选择配置文件路径", "",
                     MessageBoxButtons.OK,
                     MessageBoxIcon.Warning);
                 return;
@@ -476,7 +474,7 @@ namespace IF8OnlineConfigTool
             // ClickeConfig returns true when the file does not match IF8.
             if (readIni.ClickeConfig())
             {
-                System.Windows.Forms.MessageBox.Show("配置文件不匹配，请选择匹配IF8的配置文件", "",
+                MessageBox.Show("配置文件不匹配，请选择匹配IF8的配置文件", "",
                     MessageBoxButtons.OK,
                     MessageBoxIcon.Warning);
                 return;
@@ -498,16 +496,16 @@ namespace IF8OnlineConfigTool
                 // device.
                 if (CEqus.m_SelectedIF8EqusList.Count > 1)
                 {
-                     System.Windows.Forms.MessageBox.Show("下载设备参数一次只能选择一台设备", "",
+                     MessageBox.Show("下载设备参数一次只能选择一台设备", "",
                     MessageBoxButtons.OK,
                     MessageBoxIcon.Warning);
                      return;
                 }
                 // Cancel returns an empty string, as an empty input does, and starts no download.
-                string  shuruinput = Microsoft.VisualBasic.Interaction.InputBox("请输入房间号", "房间号", "", -1, -1);
-                if (shuruinput == "")
+                string roomNumber = Interaction.InputBox("请输入房间号", "房间号", "", -1, -1);
+                if (roomNumber == "")
                     return;
-                CEqus.m_strRoomNumber = shuruinput;
+                CEqus.m_strRoomNumber = roomNumber;
                 CEqus.m_TaskList.bIF8DLParam = true;
                 CEqus.m_bBaoFang = true;
                 CEqus.StartConfigThread();       
@@ -519,21 +517,21 @@ namespace IF8OnlineConfigTool
             GetNodeValues();
             if (CEqus.m_SelectedIF8EqusList.Count < 1)
             {
-                System.Windows.Forms.MessageBox.Show("请先选择需要设置的设备", "",
+                MessageBox.Show("请先选择需要设置的设备", "",
                     MessageBoxButtons.OK,
                     MessageBoxIcon.Warning);
                 return;
             }
-            if (!System.IO.File.Exists(CEqus.m_strEquConfigFileName))
+            if (!File.Exists(CEqus.m_strEquConfigFileName))
             {
-                System.Windows.Forms.MessageBox.Show("配置文件未发现，请先选择配置文件路径", "",
+                MessageBox.Show("配置文件未发现，请先选择配置文件路径", "",
                     MessageBoxButtons.OK,
                     MessageBoxIcon.Warning);
                 return;
             }
             if (readIni.ClickeConfig())
             {
-                System.Windows.Forms.MessageBox.Show("配置文件不匹配，请选择匹配IF8的配置文件", "",
+                MessageBox.Show("配置文件不匹配，请选择匹配IF8的配置文件", "",
                     MessageBoxButtons.OK,
                     MessageBoxIcon.Warning);
                 return;
@@ -548,21 +546,21 @@ namespace IF8OnlineConfigTool
             GetNodeValues();
             if (CEqus.m_SelectedIF8EqusList.Count < 1)
             {
-                System.Windows.Forms.MessageBox.Show("请先选择需要设置的设备", "",
+                MessageBox.Show("请先选择需要设置的设备", "",
                     MessageBoxButtons.OK,
                     MessageBoxIcon.Warning);
                 return;
             }
-            if (!System.IO.File.Exists(CEqus.m_strEquConfigFileName))
+            if (!File.Exists(CEqus.m_strEquConfigFileName))
             {
-                System.Windows.Forms.MessageBox.Show("配置文件未发现，请先选择配置文件路径", "",
+                MessageBox.Show("配置文件未发现，请先选择配置文件路径", "",
                     MessageBoxButtons.OK,
                     MessageBoxIcon.Warning);
                 return;
             }
             if (readIni.ClickeConfig())
             {
-                System.Windows.Forms.MessageBox.Show("配置文件不匹配，请选择匹配IF8的配置文件", "",
+                MessageBox.Show("配置文件不匹配，请选择匹配IF8的配置文件", "",
                     MessageBoxButtons.OK,
                     MessageBoxIcon.Warning);
                 return;
@@ -577,21 +575,21 @@ namespace IF8OnlineConfigTool
             GetNodeValues();
             if (CEqus.m_SelectedIF8EqusList.Count < 1)
             {
-                System.Windows.Forms.MessageBox.Show("请先选择需要设置的设备", "",
+                MessageBox.Show("请先选择需要设置的设备", "",
                     MessageBoxButtons.OK,
                     MessageBoxIcon.Warning);
                 return;
             }
-            if (!System.IO.File.Exists(CEqus.m_strEquConfigFileName))
+            if (!File.Exists(CEqus.m_strEquConfigFileName))
             {
-                System.Windows.Forms.MessageBox.Show("配置文件未发现，请先选择配置文件路径", "",
+                MessageBox.Show("配置文件未发现，请先选择配置文件路径", "",
                     MessageBoxButtons.OK,
                     MessageBoxIcon.Warning);
                 return;
             }
             if (readIni.ClickeConfig())
             {
-                System.Windows.Forms.MessageBox.Show("配置文件不匹配，请选择匹配IF8的配置文件", "",
+                MessageBox.Show("配置文件不匹配，请选择匹配IF8的配置文件", "",
                     MessageBoxButtons.OK,
                     MessageBoxIcon.Warning);
                 return;
@@ -647,7 +645,7 @@ namespace IF8OnlineConfigTool
             }
             if (checkflag == false)
             {
-                System.Windows.Forms.MessageBox.Show("请先选择需要下载的配置项", "",
+                MessageBox.Show("请先选择需要下载的配置项", "",
                    MessageBoxButtons.OK,
                    MessageBoxIcon.Warning);
                 return;
@@ -663,7 +661,7 @@ namespace IF8OnlineConfigTool
                 {
                     // This only clears the control flag. The thread is not aborted here and stops
                     // only if it checks the flag.
-                    CEqus.m_bTaskTreadContonl = false;
+                    CEqus.m_bTaskThreadControl = false;
                 }
             }
         }
@@ -674,21 +672,21 @@ namespace IF8OnlineConfigTool
             GetNodeValues();
             if (CEqus.m_SelectedIF6EqusList.Count < 1)
             {
-                System.Windows.Forms.MessageBox.Show("请先选择需要设置的设备", "",
+                MessageBox.Show("请先选择需要设置的设备", "",
                     MessageBoxButtons.OK,
                     MessageBoxIcon.Warning);
                 return;
             }
-            if (!System.IO.File.Exists(CEqus.m_strEquConfigFileName))
+            if (!File.Exists(CEqus.m_strEquConfigFileName))
             {
-                System.Windows.Forms.MessageBox.Show("配置文件未发现，请先选择IF6配置文件路径", "",
+                MessageBox.Show("配置文件未发现，请先选择IF6配置文件路径", "",
                     MessageBoxButtons.OK,
                     MessageBoxIcon.Warning);
                 return;
             }
             if (readIni.ClickeIF6Config())
             {
-                System.Windows.Forms.MessageBox.Show("配置文件不匹配，请选择匹配IF6的配置文件", "",
+                MessageBox.Show("配置文件不匹配，请选择匹配IF6的配置文件", "",
                     MessageBoxButtons.OK,
                     MessageBoxIcon.Warning);
                 return;
@@ -719,7 +717,7 @@ namespace IF8OnlineConfigTool
             }
             if (checkflag == false)
             {
-                System.Windows.Forms.MessageBox.Show("请先选择需要下载的配置项", "",
+                MessageBox.Show("请先选择需要下载的配置项", "",
                    MessageBoxButtons.OK,
                    MessageBoxIcon.Warning);
                 return;
@@ -733,25 +731,23 @@ namespace IF8OnlineConfigTool
             {
                 // The pause flag stays true while the IF6 panel is shown. Switching panels also
                 // replaces any chosen file with the default file for that device type.
-                CEqus.m_bTreadContonlPauseIF6 = true;
+                CEqus.m_bThreadControlPauseIF6 = true;
                 // groupBox4 is designed off to the side and is moved into the same spot as
                 // groupBox1 when shown.
-                groupBox4.Location = new System.Drawing.Point(206, 57);
+                groupBox4.Location = new Point(206, 57);
                 groupBox4.Visible = true;
                 groupBox1.Visible = false;         
                 button4.Text = "配置iF8";
-                string path = m_edtConfigFilePath.Text = Environment.CurrentDirectory + "\\IFConfig_IF6.ini";
-                CEqus.m_strEquConfigFileName = path;
+                CEqus.m_strEquConfigFileName = m_edtConfigFilePath.Text = Environment.CurrentDirectory + "\\IFConfig_IF6.ini";
             }
             else
             {
-                CEqus.m_bTreadContonlPauseIF6 = false;
-                groupBox1.Location = new System.Drawing.Point(206, 57);
+                CEqus.m_bThreadControlPauseIF6 = false;
+                groupBox1.Location = new Point(206, 57);
                 groupBox1.Visible = true;
                 groupBox4.Visible = false;
                 button4.Text = "配置iF6";
-                string path = m_edtConfigFilePath.Text = Environment.CurrentDirectory + "\\IFConfig_IF8.ini";
-                CEqus.m_strEquConfigFileName = path;
+                CEqus.m_strEquConfigFileName = m_edtConfigFilePath.Text = Environment.CurrentDirectory + "\\IFConfig_IF8.ini";
             }
         }
         #endregion
@@ -759,7 +755,7 @@ namespace IF8OnlineConfigTool
         {
             if (CEqus.m_pTaskThread == null)
             {
-                CEqus.m_bTreadContonlPauseIF6 = false;
+                CEqus.m_bThreadControlPauseIF6 = false;
             }
             else
             {                     
@@ -777,14 +773,14 @@ namespace IF8OnlineConfigTool
             {
                 // Any IF6 device selected in the tree is enough here, and the message asks for
                 // only one device on the port.
-                System.Windows.Forms.MessageBox.Show("请先随意勾选一台IF6/IF7设备，配置设备号同端口下只能接入单台设备", "",
+                MessageBox.Show("请先随意勾选一台IF6/IF7设备，配置设备号同端口下只能接入单台设备", "",
                     MessageBoxButtons.OK,
                     MessageBoxIcon.Warning);
                 return;
             }
-            if (!System.IO.File.Exists(CEqus.m_strEquConfigFileName))
+            if (!File.Exists(CEqus.m_strEquConfigFileName))
             {
-                System.Windows.Forms.MessageBox.Show("配置文件未发现，请先选择配置文件路径", "",
+                MessageBox.Show("配置文件未发现，请先选择配置文件路径", "",
                     MessageBoxButtons.OK,
                     MessageBoxIcon.Warning);
                 return;
@@ -792,7 +788,7 @@ namespace IF8OnlineConfigTool
 
             if (readIni.ClickeIF6Config())
             {
-                System.Windows.Forms.MessageBox.Show("配置文件不匹配，请选择匹配IF6的配置文件", "",
+                MessageBox.Show("配置文件不匹配，请选择匹配IF6的配置文件", "",
                     MessageBoxButtons.OK,
                     MessageBoxIcon.Warning);
                 return;
@@ -802,16 +798,16 @@ namespace IF8OnlineConfigTool
 
         private void MODIFY_CONFIG_IF6_Click(object sender, EventArgs e)
         {
-            if (!System.IO.File.Exists(CEqus.m_strEquConfigFileName))
+            if (!File.Exists(CEqus.m_strEquConfigFileName))
             {
-                System.Windows.Forms.MessageBox.Show("配置文件未发现，请先选择配置文件路径", "",
+                MessageBox.Show("配置文件未发现，请先选择配置文件路径", "",
                     MessageBoxButtons.OK,
                     MessageBoxIcon.Warning);
                 return;
             }
             if (readIni.ClickeIF6Config())
             {
-                System.Windows.Forms.MessageBox.Show("配置文件不匹配，请选择匹配IF6的配置文件", "",
+                MessageBox.Show("配置文件不匹配，请选择匹配IF6的配置文件", "",
                     MessageBoxButtons.OK,
                     MessageBoxIcon.Warning);
                 return;
@@ -821,26 +817,26 @@ namespace IF8OnlineConfigTool
             paramif6.ShowDialog(this);
         }
 
-        private void tn_IF6DownParm_Click(object sender, EventArgs e)
+        private void btn_IF6DownParm_Click(object sender, EventArgs e)
         {
             GetNodeValues();
             if (CEqus.m_SelectedIF6EqusList.Count < 1)
             {
-                System.Windows.Forms.MessageBox.Show("请先选择需要设置的设备", "",
+                MessageBox.Show("请先选择需要设置的设备", "",
                     MessageBoxButtons.OK,
                     MessageBoxIcon.Warning);
                 return;
             }
-            if (!System.IO.File.Exists(CEqus.m_strEquConfigFileName))
+            if (!File.Exists(CEqus.m_strEquConfigFileName))
             {
-                System.Windows.Forms.MessageBox.Show("配置文件未发现，请先选择配置文件路径", "",
+                MessageBox.Show("配置文件未发现，请先选择配置文件路径", "",
                     MessageBoxButtons.OK,
                     MessageBoxIcon.Warning);
                 return;
             }
             if (readIni.ClickeIF6Config())
             {
-                System.Windows.Forms.MessageBox.Show("配置文件不匹配，请选择匹配IF6的配置文件", "",
+                MessageBox.Show("配置文件不匹配，请选择匹配IF6的配置文件", "",
                     MessageBoxButtons.OK,
                     MessageBoxIcon.Warning);
                 return;
@@ -869,10 +865,9 @@ namespace IF8OnlineConfigTool
             {
 
                 TraceLog.WriteLog(exp);
-                string errinfo = string.Empty;
                 // The exception is logged first and then rethrown with an empty message, keeping
                 // the original as the inner exception.
-                throw new Exception(errinfo, exp);
+                throw new Exception(string.Empty, exp);
             }
         }
 

@@ -218,7 +218,7 @@ namespace Tests
         public void SetIF6Logo_DownloadsTheLogoInPiecesAndTellsTheResult()
         {
             SwitchToIF6();
-            Assert.True(CEqus.m_bTreadContonlPauseIF6);
+            Assert.True(CEqus.m_bThreadControlPauseIF6);
             Tick("6001");
             Form logo = Open<SetIF6Logo>("BTN_DOWN__LOGO_IF6", "if6logo");
             TextBox[] lines = Ui.On(logo, () => logo.Controls.OfType<TextBox>().ToArray());
