@@ -48,21 +48,11 @@ namespace IF8OnlineConfigTool
         // 需要发送给IF6设备的文件路径名
         public string m_strConfigFileName { get; set; }
         // 上次配置的IF6设备的命令
-        private static int _m_nLastIF6ConfigCommand;
         /// <summary>
         /// Static, so this value is shared by all devices: configuring one IF6 device overwrites
         /// the last command seen by every other.
         /// </summary>
-        public static int m_nLastIF6ConfigCommand
-        {
-            set
-            {
-                _m_nLastIF6ConfigCommand = value;
-            }
-            get {
-                return _m_nLastIF6ConfigCommand; 
-            }
-        }
+        public static int m_nLastIF6ConfigCommand { get; set; }
         // 上次IF6设备的配置索引
         public int m_nLastIF6ConfigIndex { get; set; }
         // 表明配置工具是否已经读取到了文件的末尾的标记
